@@ -2886,7 +2886,7 @@ namespace DBRepairTool
                 {
                     m_NetworkResultDispParams.Add("* Network problem: IP reverse lookup has failed.");
                 }
-                if (this.m_controller.NetworkCheckStatus.PortFinderService == ConnectivityStatus.NotRunning && !m_controller.m_NWCore.IsWorkStation())
+                if (this.m_controller.NetworkCheckStatus.PortFinderService == ConnectivityStatus.Red && !m_controller.m_NWCore.IsWorkStation())
                 {
                     m_NetworkResultDispParams.Add("* QBCFMonitorService not running" + qbMonitorSvcSuffix);
                 }
@@ -2895,9 +2895,9 @@ namespace DBRepairTool
                     m_NetworkResultDispParams.Add("* QBDBMgrN not running" + qbMonitorSvcSuffix);
                 }
                 // Only these three firewall states add a line; any other state adds nothing.
-                if (this.m_controller.NetworkCheckStatus.WindowsFirewall == FirewallStatus.NotConfigured ||
-                    this.m_controller.NetworkCheckStatus.WindowsFirewall == FirewallStatus.BlockingQuickbooks ||
-                    this.m_controller.NetworkCheckStatus.WindowsFirewall == FirewallStatus.NotSure)
+                if (this.m_controller.NetworkCheckStatus.WindowsFirewall == FirewallStatus.ICSEnabled ||
+                    this.m_controller.NetworkCheckStatus.WindowsFirewall == FirewallStatus.ExceptionsNotDefined ||
+                    this.m_controller.NetworkCheckStatus.WindowsFirewall == FirewallStatus.Unknown)
                 {
                     m_NetworkResultDispParams.Add(this.GetWindowsFirewallMessage(this.m_controller.NetworkCheckStatus.WindowsFirewall));
                 }
@@ -3171,9 +3171,9 @@ namespace DBRepairTool
             try
             {
                 m_firewallMessages = new Dictionary<FirewallStatus, string>();
-                m_firewallMessages.Add(FirewallStatus.BlockingQuickbooks, "* Windows firewall is blocking QuickBooks");
-                m_firewallMessages.Add(FirewallStatus.NotConfigured, "* Windows firewall: Connection sharing not allowed");
-                m_firewallMessages.Add(FirewallStatus.NotSure, "* Unable to check Windows firewall status.");
+                m_firewallMessages.Add(FirewallStatus.ExceptionsNotDefined, "* Windows firewall is blocking QuickBooks");
+                m_firewallMessages.Add(FirewallStatus.ICSEnabled, "* Windows firewall: Connection sharing not allowed");
+                m_firewallMessages.Add(FirewallStatus.Unknown, "* Unable to check Windows firewall status.");
             }
             catch (Exception e)
             {

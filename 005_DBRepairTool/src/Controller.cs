@@ -556,7 +556,7 @@ namespace DBRepairTool
                 // same worker after it completes.
                 case NetworkAction.TestNetworkIssues: NetworkCheckStatus = e.Result as NetworkRepairCore.NetworkConnectivityStatus;
                     UpdateNetworkTrackingData(true);
-                    if (NetworkCheckStatus.Result == NetworkRepairCore.ConnectivityStatus.RED)
+                    if (NetworkCheckStatus.Result == NetworkRepairCore.ConnectivityStatus.Red)
                     {
                         Logger.WriteToFileInfo("File has Network connectivity problems tring to fix them now.. ");
                         DoRepairNetworkConnectivity();
@@ -1656,46 +1656,46 @@ namespace DBRepairTool
                         // A problem counts as fixed only when a fix was attempted and the
                         // network-only result is now GREEN. Otherwise the value is 0.
                         m_tracker.NDTProblemFixed = (m_tracker.NDTFixAttempted == 1)?
-                            NetworkCheckStatus.NWOnlyResult == NetworkRepairCore.ConnectivityStatus.GREEN? 1 : 0  : 0;
-                        m_tracker.PortFinderServiceAfter = NetworkCheckStatus.PortFinderService == NetworkRepairCore.ConnectivityStatus.GREEN ? 1 : 0;
+                            NetworkCheckStatus.NWOnlyResult == NetworkRepairCore.ConnectivityStatus.Green? 1 : 0  : 0;
+                        m_tracker.PortFinderServiceAfter = NetworkCheckStatus.PortFinderService == NetworkRepairCore.ConnectivityStatus.Green ? 1 : 0;
                         m_tracker.DBServiceReachableAfter = NetworkCheckStatus.DBServiceReachable ? 1 : 0;
                         m_tracker.FileDirWritableAfter = NetworkCheckStatus.FileDirWritable ? 1 : 0;
                         // The firewall counts as fixed only if it was blocking before (exceptions
                         // not defined) and exceptions are now defined.
                         m_tracker.WindowsFirewallFixed = ((m_tracker.WindowsFirewallBlocking == 1) && 
-                            NetworkCheckStatus.WindowsFirewall == NetworkRepairCore.FirewallStatus.EXCEPTIONS_DEFINED)? 1 : 0;
+                            NetworkCheckStatus.WindowsFirewall == NetworkRepairCore.FirewallStatus.ExceptionsDefined)? 1 : 0;
                     }
                     else
                     {
-                        m_tracker.NDTProblemFound = NetworkCheckStatus.NWOnlyResult == NetworkRepairCore.ConnectivityStatus.RED? 1 : 0;
-                        m_tracker.PortFinderServiceBefore = NetworkCheckStatus.PortFinderService == NetworkRepairCore.ConnectivityStatus.GREEN ? 1 : 0;
+                        m_tracker.NDTProblemFound = NetworkCheckStatus.NWOnlyResult == NetworkRepairCore.ConnectivityStatus.Red? 1 : 0;
+                        m_tracker.PortFinderServiceBefore = NetworkCheckStatus.PortFinderService == NetworkRepairCore.ConnectivityStatus.Green ? 1 : 0;
                         m_tracker.DBServiceReachable = NetworkCheckStatus.DBServiceReachable ? 1 : 0;
                         m_tracker.FileDirWritable = NetworkCheckStatus.FileDirWritable ? 1 : 0;
-                        m_tracker.WindowsFirewallBlocking = NetworkCheckStatus.WindowsFirewall == NetworkRepairCore.FirewallStatus.EXCEPTIONS_NOT_DEFINED? 1 : 0;
+                        m_tracker.WindowsFirewallBlocking = NetworkCheckStatus.WindowsFirewall == NetworkRepairCore.FirewallStatus.ExceptionsNotDefined? 1 : 0;
                         m_tracker.FolderShared = NetworkCheckStatus.IsCompanyFileFolderShared ? 1 : 0;
 
                     }
 
-                    m_tracker.FileOpenStatus += NetworkCheckStatus.FileOpenStatus == NetworkRepairCore.ConnectivityStatus.GREEN ? "Green" :
-                        NetworkCheckStatus.FileOpenStatus == NetworkRepairCore.ConnectivityStatus.RED ? "Red" : "Not Tested";
+                    m_tracker.FileOpenStatus += NetworkCheckStatus.FileOpenStatus == NetworkRepairCore.ConnectivityStatus.Green ? "Green" :
+                        NetworkCheckStatus.FileOpenStatus == NetworkRepairCore.ConnectivityStatus.Red ? "Red" : "Not Tested";
                     // For a remote hosting server the hosting mode is always reported as "Not
                     // Tested". Otherwise it is "ON" or "OFF".
                     m_tracker.HostingMode =  NetworkCheckStatus.RemoteHostingServer ? "Not Tested" : NetworkCheckStatus.HostingMode?"ON":"OFF";
                     switch (NetworkCheckStatus.Result)
                     {
-                        case NetworkRepairCore.ConnectivityStatus.RED:
+                        case NetworkRepairCore.ConnectivityStatus.Red:
                             m_tracker.NDTResult = "Red";
                             break;
-                        case NetworkRepairCore.ConnectivityStatus.YELLOW:
+                        case NetworkRepairCore.ConnectivityStatus.Yellow:
                             m_tracker.NDTResult = "Yellow";
                             break;
-                        case NetworkRepairCore.ConnectivityStatus.GREEN:
+                        case NetworkRepairCore.ConnectivityStatus.Green:
                             m_tracker.NDTResult = "Green";
                             break;
-                        case NetworkRepairCore.ConnectivityStatus.QUICKBOOKS_NOT_INSTALLED :
+                        case NetworkRepairCore.ConnectivityStatus.QBNotInstalled :
                             m_tracker.NDTResult = "QB not Installed";
                             break;
-                        case NetworkRepairCore.ConnectivityStatus.NOT_ADMIN_USER:
+                        case NetworkRepairCore.ConnectivityStatus.NotAdminUser:
                             m_tracker.NDTResult = "Not Admin User";
                             break;
                         default:
@@ -1703,8 +1703,8 @@ namespace DBRepairTool
                             break;
                     }
                     m_tracker.NetworkConnectivity = NetworkCheckStatus.NetworkConnectivity ? 1 : 0;
-                    m_tracker.PortFinderService += NetworkCheckStatus.PortFinderService == NetworkRepairCore.ConnectivityStatus.GREEN ? "Green" :
-                        NetworkCheckStatus.PortFinderService == NetworkRepairCore.ConnectivityStatus.RED ? "Red" : "Not Tested";
+                    m_tracker.PortFinderService += NetworkCheckStatus.PortFinderService == NetworkRepairCore.ConnectivityStatus.Green ? "Green" :
+                        NetworkCheckStatus.PortFinderService == NetworkRepairCore.ConnectivityStatus.Red ? "Red" : "Not Tested";
                     m_tracker.ReverseIPLookup = NetworkCheckStatus.ReverseIPLookup ? 1 : 0;
                     m_tracker.WindowsFirewall += GetWindowsFirewallStatus();
                     m_tracker.ThirdPartyFirewall = GetThirdPartyFirewallStatus();
@@ -1747,27 +1747,27 @@ namespace DBRepairTool
 
             switch (NetworkCheckStatus.WindowsFirewall)
             {
-                case NetworkRepairCore.FirewallStatus.UNKNOWN:
+                case NetworkRepairCore.FirewallStatus.Unknown:
                     status = "Unknown";
                     break;
 
-                case NetworkRepairCore.FirewallStatus.ICS_ENABLED:
+                case NetworkRepairCore.FirewallStatus.ICSEnabled:
                     status = "ICSEnabled";
                     break;
 
-                case NetworkRepairCore.FirewallStatus.DISABLED_EXCEPTIONS_DEFINED:
+                case NetworkRepairCore.FirewallStatus.DisabledExceptionDefined:
                     status = "DisabledExceptionDefined";
                     break;
 
-                case NetworkRepairCore.FirewallStatus.DISABLED_EXCEPTIONS_NOT_DEFINED:
+                case NetworkRepairCore.FirewallStatus.DisabledExceptionNotDefined:
                     status = "DisabledExceptionNotDefined";
                     break;
 
-                case NetworkRepairCore.FirewallStatus.EXCEPTIONS_DEFINED:
+                case NetworkRepairCore.FirewallStatus.ExceptionsDefined:
                     status = "ExceptionsDefined";
                     break;
 
-                case NetworkRepairCore.FirewallStatus.EXCEPTIONS_NOT_DEFINED:
+                case NetworkRepairCore.FirewallStatus.ExceptionsNotDefined:
                     status = "ExceptionsNotDefined";
                     break;
             }
