@@ -1,0 +1,81 @@
+using System;
+using System.IO;
+using Utilities;
+using Xunit;
+
+namespace DBRepairTool.Tests
+{
+    public class UtilTests : IDisposable
+    {
+        private readonly string m_dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+
+        public void Dispose()
+        {
+            Directory.Delete(m_dir, true);
+        }
+
+        [Theory]
+        [InlineData("ann.lee@example.com", true)]
+        [InlineData("ann.example.com", false)]
+        [InlineData("ann@example", false)]
+        [InlineData("ann lee@example.com", false)]
+        public void EmailAddressNeedsOneAtAndADomainWithADot(string email, bool valid)
+        {
+            Assert.Equal(valid, Util.IsValidEmailAddress(email));
+        }
+
+        [Theory]
+        [InlineData("SERVER-1", true)]
+        [InlineData("127.0.0.1", true)]
+        [InlineData("my server", false)]
+        [InlineData("server*1", false)]
+        public void HostNameIsAComputerNameOrAnAddress(string host, bool valid)
+        {
+            Assert.Equal(valid, Util.IsValidHostName(host));
+        }
+
+        [Fact]
+        public void LastCompanyFileSurvivesSaveStateAndIsReplacedByTheNextOne()
+        {
+            // As the Controller does: the ini exists empty before the first save.
+            string ini = Path.Combine(m_dir, "QBDBDiagnostics.ini"), temp = Path.Combine(m_dir, "Temp.txt");
+            File.WriteAllText(ini, "");
+
+            Util.SaveState(Util.GetLastCF(ini), "/data/a.qbw", ini, temp);
+            Assert.Equal("/data/a.qbw", Util.GetLastCF(ini));
+
+            Util.SaveState(Util.GetLastCF(ini), "/data/b.qbw", ini, temp);
+            Util.SaveState(Util.GetLastCF(ini), null, ini, temp);
+            Assert.Equal("/data/b.qbw", Util.GetLastCF(ini));
+            Assert.Single(File.ReadAllLines(ini), l => l.StartsWith("LastCF="));
+        }
+
+        [Fact]
+        public void BackupIsAByteCopyInTheBackupFolderBesideTheFile()
+        {
+            string file = Path.Combine(m_dir, "company.qbw");
+            byte[] data = new byte[] { 1, 2, 3, 0, 255 };
+            File.WriteAllBytes(file, data);
+
+            Assert.True(Util.CreateCompanyFileBackup(file));
+
+            string[] backups = Directory.GetFiles(Path.Combine(m_dir, "QBDBDiagnosticsBackup"));
+            Assert.Single(backups);
+            Assert.Equal(data, File.ReadAllBytes(backups[0]));
+            Assert.False(Util.CreateCompanyFileBackup(Path.Combine(m_dir, "missing.qbw")));
+        }
+
+        [Fact]
+        public void FileIsInUseOnlyWhileAnotherStreamHoldsIt()
+        {
+            string file = Path.Combine(m_dir, "company.qbw");
+            File.WriteAllText(file, "x");
+
+            using (new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                Assert.True(Util.FileIsInUse(file));
+            }
+            Assert.False(Util.FileIsInUse(file));
+        }
+    }
+}
