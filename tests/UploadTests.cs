@@ -79,12 +79,14 @@ namespace DBRepairTool.Tests
             FileTransferUpload ftu = NewUpload(file, "s1", 0);
             int progressReports = 0;
             ftu.ProgressChanged += (s, e) => progressReports += HasHoursLeft(e) ? 1 : 0;
+            double speed = 0;
+            ftu.RunWorkerCompleted += (s, e) => speed = ftu.AverageUploadSpeed();
 
             List<string> statuses = Run(ftu);
 
             Assert.Equal(FileTransferUpload.UPLOAD_STARTED, statuses[0]);
             Assert.Equal(FileTransferUpload.UPLOAD_COMPLETED, statuses[statuses.Count - 1]);
-            Assert.True(progressReports > 0);
+            Assert.True(progressReports > 0 && speed > 0);
             Assert.Equal(File.ReadAllBytes(file), File.ReadAllBytes(OnServer("s1")));
         }
 

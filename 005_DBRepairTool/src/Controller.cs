@@ -147,7 +147,7 @@ namespace DBRepairTool
         private QBRegInfo.ValidationResult m_registrationValidation;
         #endregion
 
-        private static DBRepairTool.CYNORIXUploadDataToQuickbase.CYNORIXUploadDataToQuickbase cynorixUploadData;
+        private static Utilities.CYNORIXUploadDataToQuickBase.CYNORIXUploadDataToQuickbase cynorixUploadData;
 
         private string[] m_supportedFileTypes = { ".qbw", ".qba" };
 
@@ -162,7 +162,7 @@ namespace DBRepairTool
             {
                 try
                 {
-                    cynorixUploadData = new DBRepairTool.CYNORIXUploadDataToQuickbase.CYNORIXUploadDataToQuickbase();
+                    cynorixUploadData = new Utilities.CYNORIXUploadDataToQuickBase.CYNORIXUploadDataToQuickbase();
                     cynorixUploadData.LogToolLaunchAndFeedbackToQuickbaseAsync("ToolLaunched", System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString(),"LaunchCount");
                 }
                 catch (Exception x)
@@ -2051,6 +2051,7 @@ namespace DBRepairTool
 
                 // Remove upload state file.
                 m_uploadInfo.DeleteFromFile();
+                m_uploadInfo.FileOffset = 0;
                 // After a hash mismatch the saved state is removed, so the next upload starts
                 // again from offset zero.
                 Logger.WriteToFileInfo("Server/Local hash mismatch. File upload incomplete.");
@@ -2229,7 +2230,7 @@ namespace DBRepairTool
             try
             {
                 TorvaNix.CYNORIXRequest.CYNORIXRequest cynorixRequest = new TorvaNix.CYNORIXRequest.CYNORIXRequest();
-                cynorixRequest.Url = "https://cynorix.example/CYNORIXService/CYNORIXRequest.asmx";
+                cynorixRequest.Url = Environment.GetEnvironmentVariable("CYNORIX_REQUEST_URL") ?? "https://cynorix.example/CYNORIXService/CYNORIXRequest.asmx";
                 TorvaNix.CYNORIXRequest.DSRecord dsRecord = new TorvaNix.CYNORIXRequest.DSRecord();
                 dsRecord.SessionId = m_ftu.SessionId;
                 dsRecord.FirstName = m_custData.FirstName;
