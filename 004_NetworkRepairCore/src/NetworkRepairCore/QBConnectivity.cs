@@ -672,10 +672,10 @@ namespace NetworkRepairCore
 			for (int i = 1; i < MAX_APP_FOR_EXCEPTION; i++)
 			{
 				QBFWException app = new QBFWException();
-				StringBuilder appNameStr = new StringBuilder();
+				StringBuilder appNameStr = new StringBuilder(100);
 				_UtilGetPrivateProfileString("CommonApp-" + i, "AppName", emptyStr, appNameStr, 100, iniFile, "", 0);
 
-				StringBuilder appExeNameStr = new StringBuilder();
+				StringBuilder appExeNameStr = new StringBuilder(100);
 				_UtilGetPrivateProfileString("CommonApp-" + i, "ExeName", emptyStr, appExeNameStr, 100, iniFile, "", 0);
 
 				app.appName = appNameStr.ToString().Trim();
@@ -710,39 +710,39 @@ namespace NetworkRepairCore
 			{
 				string emptyStr = "";
 
-				m_reversepingURL = new StringBuilder();
-				m_dbserviceURL = new StringBuilder();
-				m_portserviceURL = new StringBuilder();
-				m_diraccessURL = new StringBuilder();
-				m_fileopenURL = new StringBuilder();
+				m_reversepingURL = new StringBuilder(100);
+				m_dbserviceURL = new StringBuilder(100);
+				m_portserviceURL = new StringBuilder(100);
+				m_diraccessURL = new StringBuilder(100);
+				m_fileopenURL = new StringBuilder(100);
 				// Every value is read into a buffer of at most 100 characters.
 				_UtilGetPrivateProfileString("QBConnectivityTool", "ReversePingHelpURL", emptyStr, m_reversepingURL, 100, iniFile, "", 0);
 				_UtilGetPrivateProfileString("QBConnectivityTool", "DBServiceHelpURL", emptyStr, m_dbserviceURL, 100, iniFile, "", 0);
 				_UtilGetPrivateProfileString("QBConnectivityTool", "PortServiceHelpURL", emptyStr, m_portserviceURL, 100, iniFile, "", 0);
 				_UtilGetPrivateProfileString("QBConnectivityTool", "DirAccessHelpURL", emptyStr, m_diraccessURL, 100, iniFile, "", 0);
 				_UtilGetPrivateProfileString("QBConnectivityTool", "FileOpenHelpURL", emptyStr, m_fileopenURL, 100, iniFile, "", 0);
-				m_lookupErrorUrl = new StringBuilder();
+				m_lookupErrorUrl = new StringBuilder(100);
 				_UtilGetPrivateProfileString("QBConnectivityTool", "LookupErrorMsg", emptyStr, m_lookupErrorUrl, 100, iniFile, "", 0);
-				m_CheckUpdatesURL = new StringBuilder();
+				m_CheckUpdatesURL = new StringBuilder(100);
 				_UtilGetPrivateProfileString("QBConnectivityTool", "CheckUpdates", emptyStr, m_CheckUpdatesURL, 100, iniFile, "", 0);
-				m_helpUrl = new StringBuilder();
+				m_helpUrl = new StringBuilder(100);
 				_UtilGetPrivateProfileString("QBConnectivityTool", "HelpUrl", emptyStr, m_helpUrl, 100, iniFile, "", 0);
 
-                m_liveCommunityURL = new StringBuilder();
+                m_liveCommunityURL = new StringBuilder(100);
                 _UtilGetPrivateProfileString("QBConnectivityTool", "LiveCommunityURL", emptyStr, m_liveCommunityURL, 100, iniFile, "", 0);
 
                 
 
-				m_emailTo = new StringBuilder();
+				m_emailTo = new StringBuilder(100);
 				_UtilGetPrivateProfileString("Email", "emailto", emptyStr, m_emailTo, 100, iniFile, "", 0);
 
-				m_emailSubject = new StringBuilder();
+				m_emailSubject = new StringBuilder(100);
 				_UtilGetPrivateProfileString("Email", "subject", emptyStr, m_emailSubject, 100, iniFile, "", 0);
 
-				m_emailBody = new StringBuilder();
+				m_emailBody = new StringBuilder(100);
 				_UtilGetPrivateProfileString("Email", "body", emptyStr, m_emailBody, 100, iniFile, "", 0);
 
-				m_EmailTimeout = new StringBuilder();
+				m_EmailTimeout = new StringBuilder(100);
 				_UtilGetPrivateProfileString("Email", "timeout", emptyStr, m_EmailTimeout, 100, iniFile, "", 0);
 
 				GetQBAppsForException(iniFile, ref m_ProgApps);
@@ -752,7 +752,7 @@ namespace NetworkRepairCore
 				// numbering may have gaps.
 				for (int i = 1; i < MAX_LOGS; i++)
 				{
-					StringBuilder logNameStr = new StringBuilder();
+					StringBuilder logNameStr = new StringBuilder(100);
 					_UtilGetPrivateProfileString("Email", "log-com-" +  i.ToString(), emptyStr, logNameStr, 100, iniFile, "", 0);
 					if(logNameStr.Length > 0)
 					{
@@ -763,7 +763,7 @@ namespace NetworkRepairCore
                 Logger.WriteToLog("Reading app log info");
 				for (int i = 1; i < MAX_LOGS; i++)
 				{
-					StringBuilder logNameStr = new StringBuilder();
+					StringBuilder logNameStr = new StringBuilder(100);
 					_UtilGetPrivateProfileString("Email", "log-app-"+i.ToString(), emptyStr, logNameStr, 100, iniFile, "" , 0);
 					if(logNameStr.Length > 0)
 					{
@@ -793,7 +793,7 @@ namespace NetworkRepairCore
 			AppLogPath = "";
 			CommLogPath = "";
 
-			StringBuilder szPath = new StringBuilder();
+			StringBuilder szPath = new StringBuilder(260);
 			SHGetFolderPath(IntPtr.Zero, CSIDL_COMMON_APPDATA, IntPtr.Zero, 0, szPath);
             if (szPath.Length > 0)
             {
@@ -806,7 +806,7 @@ namespace NetworkRepairCore
                 return false;
             }
 
-			StringBuilder szAppPath = new StringBuilder();
+			StringBuilder szAppPath = new StringBuilder(260);
 			SHGetFolderPath(IntPtr.Zero, CSIDL_LOCAL_APPDATA, IntPtr.Zero, 0, szAppPath);
             if (szAppPath.Length > 0)
             {
@@ -1507,7 +1507,7 @@ namespace NetworkRepairCore
 		{
 			Logger.WriteToLog("Entering GetDBLogFile Method. Parameter: QBProductVersion = " + QBProductVersion);
 			
-			StringBuilder szPath = new StringBuilder();
+			StringBuilder szPath = new StringBuilder(260);
 			try
 			{
 				SHGetFolderPath(IntPtr.Zero, CSIDL_COMMON_APPDATA, IntPtr.Zero, 0, szPath);
@@ -1580,7 +1580,7 @@ namespace NetworkRepairCore
 		public string GetCommonFolderPath()
 		{
 			string commonFolderPath = "";
-			StringBuilder szPath = new StringBuilder();
+			StringBuilder szPath = new StringBuilder(260);
 			try
 			{
 				RegistryKey commonFilesKey1 = Registry.LocalMachine.OpenSubKey(@"Software\Intuit\QuickBooksCommon\");
@@ -2135,7 +2135,7 @@ namespace NetworkRepairCore
 		private string GetPortFinderINI()
 		{
             Logger.WriteToLog("Inside GetPortFinderINI method");
-			StringBuilder szPath = new StringBuilder();
+			StringBuilder szPath = new StringBuilder(260);
 			SHGetFolderPath(IntPtr.Zero, CSIDL_COMMON_APPDATA, IntPtr.Zero, 0, szPath);
 			if (szPath.Length > 0)
 			{
