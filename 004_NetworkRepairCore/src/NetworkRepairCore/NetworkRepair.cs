@@ -118,7 +118,7 @@ namespace NetworkRepairCore
                 // IsAdminPvgUser and IsEelevatedAdminPreviliageReq rely on that null to return
                 // their default of true.
                 QBConnectivity.QBInstallationType prodVersion = m_QBConn.GetInstallationType(out iProdVer, out iRelVer, out sqbExepath);
-                if (prodVersion == QBConnectivity.QBInstallationType.NotInstalled)
+                if (prodVersion == QBConnectivity.QBInstallationType.QB_Unknown)
                 {
                     QBInstallationFound = false;
                     Utilities.Logger.WriteToFileInfo("No valid QB installation found in the machine." +
@@ -884,6 +884,8 @@ namespace NetworkRepairCore
                 username = username.Substring(username.IndexOf("\\") + 1, username.Length - (username.IndexOf("\\") + 1));
             }
 
+            try
+            {
             using (DirectoryEntry localMachine = new
                     DirectoryEntry("WinNT://./Administrators,group"))
             {
@@ -899,6 +901,12 @@ namespace NetworkRepairCore
                         }
                     }
                 }
+            }
+            }
+            catch (NotImplementedException)
+            {
+                // Where the group query is not available, the current principal's role answers.
+                return new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator);
             }
             return false;
 

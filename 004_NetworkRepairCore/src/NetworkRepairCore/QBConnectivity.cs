@@ -109,6 +109,7 @@ namespace NetworkRepairCore
 		private const string PROGID_AUTHORIZED_APPLICATION = "HNetCfg.FwAuthorizedApplication";
 		private const string PROGID_RULE = "HNetCfg.FWRule";
 		private const string PROGID_POLICY2 = "HNetCfg.FwPolicy2";
+		private const string PROGID_FIREWALL_MANAGER = "HNetCfg.FwMgr";
 				
 		private const string TCPIP_INTERFACE_KEY = @"SYSTEM\CurrentControlSet\Services\Tcpip\Parameters\Interfaces\";
 		private const string NW_CARDS = @"SOFTWARE\Microsoft\Windows NT\CurrentVersion\NetworkCards\";
@@ -3105,7 +3106,7 @@ namespace NetworkRepairCore
 		
 		private static INetFwMgr GetFirewallManager()
 		{
-			Type objectType = Type.GetTypeFromCLSID(new Guid(CLSID_FIREWALL_MANAGER));
+			Type objectType = Type.GetTypeFromProgID(PROGID_FIREWALL_MANAGER);
 			return Activator.CreateInstance(objectType) as INetFwMgr;
 		}
 
