@@ -1,0 +1,64 @@
+// Stands in for an installation of the accounting program: seeds its installation records in the
+// (file-backed) registry and its install folder, for a run or a test. Layout: README, "Stand-ins".
+using System;
+using System.IO;
+using Microsoft.Win32;
+using Utilities;
+
+namespace SeedInstall
+{
+    public static class Installation
+    {
+        public const string DBMGR_KEY = @"Software\Intuit\DbMgr";
+        public const string COMMON_KEY = @"Software\Intuit\QuickBooksCommon\";
+
+        /// <summary>SeedInstall.exe [folder [major version [flavor [hosting mode]]]]; prints the program path.</summary>
+        public static void Main(string[] args)
+        {
+            string folder = args.Length > 0 ? args[0] : Path.Combine(Environment.GetEnvironmentVariable("HOME"), "qb-standin");
+            int version = args.Length > 1 ? int.Parse(args[1]) : 22;
+            string flavor = args.Length > 2 ? args[2] : "pro";
+            string hostingMode = args.Length > 3 ? args[3] : "hostingservice";
+            Console.WriteLine(Seed(folder, version, flavor, hostingMode, Environment.GetEnvironmentVariable("QB_PROGRAM")));
+        }
+
+        /// <summary>
+        /// Replaces every installation record with one product of the given version and flavor
+        /// installed in folder. The program is a copy of programFile, or an empty file when none is
+        /// given. Returns the program's path.
+        /// </summary>
+        public static string Seed(string folder, int version, string flavor, string hostingMode, string programFile)
+        {
+            string installDir = Directory.CreateDirectory(folder).FullName + "/";
+            string commonDir = Directory.CreateDirectory(Path.Combine(installDir, "Common")).FullName + "/";
+            string program = Path.Combine(installDir, QBProducts.PROGRAM_EXE);
+            if (programFile != null)
+                File.Copy(programFile, program, true);
+            else if (!File.Exists(program))
+                File.WriteAllBytes(program, new byte[0]);
+
+            Remove();
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(QBProducts.PRODUCTS_KEY + @"\" + version + @".0\" + flavor))
+            {
+                key.SetValue("Path", installDir);
+                key.SetValue("ReleaseNumber", 1);
+            }
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(DBMGR_KEY + @"\" + version))
+            {
+                key.SetValue("HostingMode", hostingMode);
+            }
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(COMMON_KEY))
+            {
+                key.SetValue("CommonFilesPath", commonDir);
+            }
+            return program;
+        }
+
+        /// <summary>Removes every installation record (product and database manager keys).</summary>
+        public static void Remove()
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(QBProducts.PRODUCTS_KEY, false);
+            Registry.LocalMachine.DeleteSubKeyTree(DBMGR_KEY, false);
+        }
+    }
+}
