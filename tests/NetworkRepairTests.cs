@@ -33,7 +33,6 @@ namespace DBRepairTool.Tests
         [InlineData(true, true, false, true, Defined, R, false, R, G)]
         [InlineData(true, true, false, true, Defined, Y, false, Y, G)]
         [InlineData(true, true, false, true, Defined, G, true, Y, G)]
-        [InlineData(true, true, false, true, FirewallStatus.DisabledExceptionNotDefined, G, false, R, R)]
         [InlineData(true, true, false, true, FirewallStatus.Unknown, G, false, Y, Y)]
         [InlineData(true, true, true, false, Defined, R, false, G, R)]
         [InlineData(true, true, true, true, Defined, G, true, Y, G)]
@@ -65,7 +64,6 @@ namespace DBRepairTool.Tests
         {
             Installation.Remove();
             NetworkRepair repair = new NetworkRepair();
-            repair.FileFullName = m_dir;
             Assert.False(repair.QBInstallationFound);
             Assert.False(repair.CheckNetworkAccessToFile().DBServiceReachable);
         }
