@@ -54,11 +54,12 @@ namespace SeedInstall
             return program;
         }
 
-        /// <summary>Removes every installation record (product and database manager keys).</summary>
+        /// <summary>Removes every installation record.</summary>
         public static void Remove()
         {
             Registry.LocalMachine.DeleteSubKeyTree(QBProducts.PRODUCTS_KEY, false);
             Registry.LocalMachine.DeleteSubKeyTree(DBMGR_KEY, false);
+            Registry.LocalMachine.DeleteSubKeyTree(COMMON_KEY, false);
         }
     }
 }
