@@ -1,0 +1,116 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Microsoft.Win32;
+using Utilities;
+using Xunit;
+
+namespace DBRepairTool.Tests
+{
+    /// <summary>
+    /// A company file, an installed product of version 98 (pro) whose program is the stand-in
+    /// qbw32.exe, and the program's record of the file (HKCU QBFinder).
+    /// </summary>
+    public abstract class QBInstallSeed : IDisposable
+    {
+        protected const string FINDER_KEY = @"Software\Intuit\QuickBooksCommon\QBFinder";
+        protected const string PRODUCT_KEY = @"Software\Intuit\QuickBooks\98.0";
+        protected readonly string m_dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
+        protected readonly string m_install;
+        protected readonly string m_file;
+
+        protected QBInstallSeed()
+        {
+            m_install = Path.Combine(m_dir, "QuickBooks 98");
+            string repo = Path.Combine(Path.GetDirectoryName(new Uri(GetType().Assembly.CodeBase).LocalPath), "..", "..", "..", "..");
+            Process.Start("bash", "\"" + Path.Combine(repo, "stubs", "QBStandIn", "build.sh") + "\" \"" + m_install + "\"").WaitForExit();
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(PRODUCT_KEY + @"\pro"))
+            {
+                key.SetValue("Path", m_install);
+            }
+            m_file = Path.Combine(m_dir, "My Co.QBW");
+            File.WriteAllText(m_file, "original");
+            Record(m_file, "98|3|Pro");
+        }
+
+        protected void Record(string file, string version)
+        {
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(FINDER_KEY))
+            {
+                key.SetValue(Path.GetFileName(file), file + "|" + version);
+            }
+        }
+
+        /// <summary>Waits for the stand-in to record a file, then closes every instance started from this install.</summary>
+        protected string OpenedAndClose()
+        {
+            string opened = Path.Combine(m_install, "opened.txt");
+            for (int i = 0; i < 100 && !File.Exists(opened); i++)
+            {
+                Thread.Sleep(50);
+            }
+            foreach (Process p in Process.GetProcessesByName("qbw32"))
+            {
+                if (File.ReadAllText("/proc/" + p.Id + "/cmdline").StartsWith(m_install + "/"))
+                {
+                    p.Kill();
+                    p.WaitForExit();
+                }
+            }
+            return File.ReadAllText(opened).Trim();
+        }
+
+        public void Dispose()
+        {
+            Registry.LocalMachine.DeleteSubKeyTree(PRODUCT_KEY, false);
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(FINDER_KEY))
+            {
+                foreach (string name in key.GetValueNames())
+                {
+                    if (((string)key.GetValue(name)).StartsWith(m_dir))
+                    {
+                        key.DeleteValue(name);
+                    }
+                }
+            }
+            Directory.Delete(m_dir, true);
+        }
+    }
+
+    public class OpenFileTests : QBInstallSeed
+    {
+        [Fact]
+        public void FileOfAnInstalledVersionIsOpenedByItsProgram()
+        {
+            QBFileVersionInfo info = new QBFileVersionInfo();
+            Assert.True(Util.GetDataFileVersionInfo(m_file, ref info));
+            Assert.Equal(98, info.majorVer);
+            Assert.Equal("Pro", info.stratum);
+
+            string exePath = "";
+            Assert.True(Util.IsMatchingInstallationFound(m_file, true, ref exePath));
+            Assert.Equal(Path.Combine(m_install, "qbw32.exe"), exePath);
+            Assert.False(Util.IsQBRunning());
+            Util.StartProcess(exePath, m_file);
+            Thread.Sleep(300);
+            Assert.True(Util.IsQBRunning());
+            Assert.Equal(m_file, OpenedAndClose());
+        }
+
+        [Fact]
+        public void FileOfAnotherVersionOrEditionOrUnrecordedHasNoMatchingInstallation()
+        {
+            string other = Path.Combine(m_dir, "Other.QBW"), enterprise = Path.Combine(m_dir, "Ent.QBW"), unknown = Path.Combine(m_dir, "Unknown.QBW");
+            Record(other, "97|1|Pro");
+            Record(enterprise, "98|1|Enterprise");
+            string exePath = "";
+            Assert.False(Util.IsMatchingInstallationFound(other, true, ref exePath));
+            Assert.False(Util.IsMatchingInstallationFound(enterprise, true, ref exePath));
+            Assert.True(Util.IsMatchingInstallationFound(enterprise, false, ref exePath));
+
+            QBFileVersionInfo info = new QBFileVersionInfo();
+            Assert.False(Util.GetDataFileVersionInfo(unknown, ref info));
+        }
+    }
+}
