@@ -1,7 +1,8 @@
 namespace Utilities
 {
     /// <summary>
-    /// The edition and major version of the accounting program that a company file belongs to.
+    /// Version of the accounting program that a company file was last written by, filled in by
+    /// Util.GetDataFileVersionInfo.
     /// </summary>
     public class QBFileVersionInfo
     {
