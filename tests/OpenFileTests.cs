@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using Microsoft.Win32;
+using SeedInstall;
 using Utilities;
 using Xunit;
 
@@ -15,7 +16,6 @@ namespace DBRepairTool.Tests
     public abstract class QBInstallSeed : IDisposable
     {
         protected const string FINDER_KEY = @"Software\Intuit\QuickBooksCommon\QBFinder";
-        protected const string PRODUCT_KEY = @"Software\Intuit\QuickBooks\98.0";
         protected readonly string m_dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
         protected readonly string m_install;
         protected readonly string m_file;
@@ -25,10 +25,7 @@ namespace DBRepairTool.Tests
             m_install = Path.Combine(m_dir, "QuickBooks 98");
             string repo = Path.Combine(Path.GetDirectoryName(new Uri(GetType().Assembly.CodeBase).LocalPath), "..", "..", "..", "..");
             Process.Start("bash", "\"" + Path.Combine(repo, "stubs", "QBStandIn", "build.sh") + "\" \"" + m_install + "\"").WaitForExit();
-            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(PRODUCT_KEY + @"\pro"))
-            {
-                key.SetValue("Path", m_install);
-            }
+            Installation.Seed(m_install, 98, "pro", "hostingservice", null);
             m_file = Path.Combine(m_dir, "My Co.QBW");
             File.WriteAllText(m_file, "original");
             Record(m_file, "98|3|Pro");
@@ -63,7 +60,7 @@ namespace DBRepairTool.Tests
 
         public void Dispose()
         {
-            Registry.LocalMachine.DeleteSubKeyTree(PRODUCT_KEY, false);
+            Installation.Remove();
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(FINDER_KEY))
             {
                 foreach (string name in key.GetValueNames())
