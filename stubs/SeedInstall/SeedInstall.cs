@@ -11,6 +11,9 @@ namespace SeedInstall
     {
         public const string DBMGR_KEY = @"Software\Intuit\DbMgr";
         public const string COMMON_KEY = @"Software\Intuit\QuickBooksCommon\";
+        // The database server's port settings, in the common application data folder as the shell32 stand-in names it.
+        public static readonly string PORT_INI = Path.Combine(Environment.GetEnvironmentVariable("ProgramData") ??
+            Path.Combine(Environment.GetEnvironmentVariable("HOME"), "ProgramData"), "Intuit/Quickbooks/QBGlobalAppConfig.INI");
 
         /// <summary>SeedInstall.exe [folder [major version [flavor [hosting mode]]]]; prints the program path.</summary>
         public static void Main(string[] args)
@@ -51,6 +54,8 @@ namespace SeedInstall
             {
                 key.SetValue("CommonFilesPath", commonDir);
             }
+            Directory.CreateDirectory(Path.GetDirectoryName(PORT_INI));
+            File.WriteAllText(PORT_INI, "[QBDBPortFinder]\nStartPortNumber=50000\nRange=10\n");
             return program;
         }
 
@@ -60,6 +65,8 @@ namespace SeedInstall
             Registry.LocalMachine.DeleteSubKeyTree(QBProducts.PRODUCTS_KEY, false);
             Registry.LocalMachine.DeleteSubKeyTree(DBMGR_KEY, false);
             Registry.LocalMachine.DeleteSubKeyTree(COMMON_KEY, false);
+            if (File.Exists(PORT_INI))
+                File.Delete(PORT_INI);
         }
     }
 }
