@@ -12,7 +12,10 @@ namespace SeedInstall
         public const string DBMGR_KEY = @"Software\Intuit\DbMgr";
         public const string COMMON_KEY = @"Software\Intuit\QuickBooksCommon\";
 
-        /// <summary>SeedInstall.exe [folder [major version [flavor [hosting mode]]]]; prints the program path.</summary>
+        /// <summary>
+        /// SeedInstall.exe [folder [major version [flavor [hosting mode [company file...]]]]]; prints the program path.
+        /// Each company file is recorded, as the program records a file it opens, with the seeded version and flavor.
+        /// </summary>
         public static void Main(string[] args)
         {
             string folder = args.Length > 0 ? args[0] : Path.Combine(Environment.GetEnvironmentVariable("HOME"), "qb-standin");
@@ -20,6 +23,9 @@ namespace SeedInstall
             string flavor = args.Length > 2 ? args[2] : "pro";
             string hostingMode = args.Length > 3 ? args[3] : "hostingservice";
             Console.WriteLine(Seed(folder, version, flavor, hostingMode, Environment.GetEnvironmentVariable("QB_PROGRAM")));
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(COMMON_KEY + "QBFinder"))
+                for (int i = 4; i < args.Length; i++)
+                    key.SetValue(Path.GetFullPath(args[i]), Path.GetFullPath(args[i]) + "|" + version + "|1|" + flavor);
         }
 
         /// <summary>
