@@ -22,5 +22,15 @@ namespace splashScreenCS
             this.ShowInTaskbar = false;
             this.StartPosition = FormStartPosition.CenterScreen;
         }
+
+        /// <summary>
+        /// Under Mono (X11) the window is drawn only once the message loop has seen it mapped, and
+        /// no loop runs while the main form is being built: the pending messages are handled first.
+        /// </summary>
+        public override void Refresh()
+        {
+            Application.DoEvents();
+            base.Refresh();
+        }
     }
 }
