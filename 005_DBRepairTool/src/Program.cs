@@ -1,3 +1,5 @@
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("DBRepairTool.Tests")]
+
 namespace DBRepairTool
 {
     using System;
