@@ -13,7 +13,8 @@ trap 'kill $server' EXIT
 export CYNORIX_UPLOAD_URL="http://127.0.0.1:$port/FileTransfer.ashx"
 export CYNORIX_REQUEST_URL="http://127.0.0.1:$port/CYNORIXRequest.asmx"
 export CYNORIX_TRACKING_URL="http://127.0.0.1:$port/CYNORIXUploadDataToQuickbase.asmx"
-export MONO_IOMAP=all
+export MONO_IOMAP=all APPDATA="${APPDATA:-$HOME/AppData/Roaming}"
+mkdir -p "$APPDATA"
 if [ -n "${DISPLAY:-}" ]; then
     mono 005_DBRepairTool/bin/Debug/net48/DBRepairTool.exe
 else
