@@ -113,6 +113,10 @@ namespace DBRepairTool.Tests
 
             m_c.FileSelected(m_file);
             Assert.Equal(Screen.Login, m_c.CurrentScreen);
+
+            // Cancel before the check closes the tool.
+            m_c.NotifyUserAction(UserAction.Cancel);
+            Assert.Equal(Screen.Shutdown, m_c.CurrentScreen);
         }
 
         // Jobs 3 and 5: a sound file is backed up and diagnosed, then this computer is checked as its host.

@@ -1049,7 +1049,7 @@ namespace DBRepairTool
                 DoClose();
             }
             else
-                GoToScreen(Screen.None);
+                GoToScreen(Screen.Shutdown);
         }
         public static UpdateTrackingDelegate delegate4Tracking;
         public delegate void UpdateTrackingDelegate();
