@@ -10,7 +10,7 @@ using Xunit;
 namespace DBRepairTool.Tests
 {
     // Each job through the Controller as the main form drives it, the form's part played by the handlers below.
-    public class ControllerJobTests : QBInstallSeed, IDisposable
+    public class ControllerJobTests : QBInstallSeed
     {
         private static readonly string[] VARS = { "APPDATA", "CYNORIX_UPLOAD_URL", "CYNORIX_REQUEST_URL", "CYNORIX_TRACKING_URL" };
         private readonly string[] m_vars = Array.ConvertAll(VARS, Environment.GetEnvironmentVariable);
@@ -48,7 +48,7 @@ namespace DBRepairTool.Tests
             };
         }
 
-        public new void Dispose()
+        public override void Dispose()
         {
             m_server.Stop();
             for (int i = 0; i < VARS.Length; i++)

@@ -5,15 +5,9 @@ using Xunit;
 namespace DBRepairTool.Tests
 {
     // Login, diagnosis and repair in the order Controller runs them, against the company-file engine stand-in.
-    public class DBRepairCoreTests : IDisposable
+    public class DBRepairCoreTests : TempFolder
     {
-        private readonly string m_dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
         private readonly DBRepairCore.DBRepairCore m_core = new DBRepairCore.DBRepairCore();
-
-        public void Dispose()
-        {
-            Directory.Delete(m_dir, true);
-        }
 
         private string MakeFile(string text)
         {

@@ -8,17 +8,16 @@ using Xunit;
 
 namespace DBRepairTool.Tests
 {
-    public class NetworkRepairTests : IDisposable
+    public class NetworkRepairTests : TempFolder
     {
-        private readonly string m_dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
         private readonly string m_cwd = Directory.GetCurrentDirectory();
 
         // NetworkRepair makes the install folder the current directory.
-        public void Dispose()
+        public override void Dispose()
         {
             Installation.Remove();
             Directory.SetCurrentDirectory(m_cwd);
-            Directory.Delete(m_dir, true);
+            base.Dispose();
         }
 
         private const FirewallStatus Defined = FirewallStatus.ExceptionsDefined;

@@ -13,10 +13,9 @@ namespace DBRepairTool.Tests
     /// A company file, an installed product of version 98 (pro) whose program is the stand-in
     /// qbw32.exe, and the program's record of the file (HKCU QBFinder).
     /// </summary>
-    public abstract class QBInstallSeed : IDisposable
+    public abstract class QBInstallSeed : TempFolder
     {
         protected const string FINDER_KEY = @"Software\Intuit\QuickBooksCommon\QBFinder";
-        protected readonly string m_dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
         protected readonly string m_install;
         protected readonly string m_file;
 
@@ -58,7 +57,7 @@ namespace DBRepairTool.Tests
             return File.ReadAllText(opened).Trim();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             Installation.Remove();
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(FINDER_KEY))
@@ -71,7 +70,7 @@ namespace DBRepairTool.Tests
                     }
                 }
             }
-            Directory.Delete(m_dir, true);
+            base.Dispose();
         }
     }
 

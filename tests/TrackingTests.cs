@@ -7,9 +7,8 @@ using Xunit;
 
 namespace DBRepairTool.Tests
 {
-    public class TrackingTests : IDisposable
+    public class TrackingTests : TempFolder
     {
-        private readonly string m_dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
         private readonly Stubs.SupportServer m_server;
 
         public TrackingTests()
@@ -20,10 +19,10 @@ namespace DBRepairTool.Tests
             Environment.SetEnvironmentVariable("CYNORIX_TRACKING_URL", "http://127.0.0.1:" + port + "/CYNORIXUploadDataToQuickbase.asmx");
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             m_server.Stop();
-            Directory.Delete(m_dir, true);
+            base.Dispose();
         }
 
         [Fact]

@@ -5,15 +5,8 @@ using Xunit;
 
 namespace DBRepairTool.Tests
 {
-    public class UploadDataStateTests : IDisposable
+    public class UploadDataStateTests : TempFolder
     {
-        private readonly string m_dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
-
-        public void Dispose()
-        {
-            Directory.Delete(m_dir, true);
-        }
-
         private string MakeFile(string name, int size)
         {
             string path = Path.Combine(m_dir, name);

@@ -11,9 +11,8 @@ using Xunit;
 
 namespace DBRepairTool.Tests
 {
-    public class UploadTests : IDisposable
+    public class UploadTests : TempFolder
     {
-        private readonly string m_dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
         private readonly Stubs.SupportServer m_server;
         private readonly string m_url;
 
@@ -25,10 +24,10 @@ namespace DBRepairTool.Tests
             Environment.SetEnvironmentVariable("CYNORIX_UPLOAD_URL", m_url + "FileTransfer.ashx");
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             m_server.Stop();
-            Directory.Delete(m_dir, true);
+            base.Dispose();
         }
 
         internal static int FreePort()

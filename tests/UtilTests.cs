@@ -5,15 +5,8 @@ using Xunit;
 
 namespace DBRepairTool.Tests
 {
-    public class UtilTests : IDisposable
+    public class UtilTests : TempFolder
     {
-        private readonly string m_dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"))).FullName;
-
-        public void Dispose()
-        {
-            Directory.Delete(m_dir, true);
-        }
-
         [Theory]
         [InlineData("ann.lee@example.com", true)]
         [InlineData("ann.example.com", false)]
