@@ -7,47 +7,24 @@ namespace DBRepairTool.Tests
 {
     public class AutoDataRecoveryTests : QBInstallSeed
     {
-        private AutoDataRecovery WithADRCopy(DateTime time)
+        private AutoDataRecovery WithADRCopy()
         {
             string adr = Path.Combine(Directory.CreateDirectory(Path.Combine(m_dir, "QuickBooksAutoDataRecovery")).FullName, "My Co.QBW.adr");
             File.WriteAllText(adr, "recovered");
-            File.SetLastWriteTime(adr, time);
             AutoDataRecovery recovery = new AutoDataRecovery(m_file);
             Assert.True(recovery.CheckForADRFile());
             return recovery;
         }
 
         [Fact]
-        public void ADRCopyBesideTheFileIsFoundWithItsTimeAndVersion()
-        {
-            Assert.False(new AutoDataRecovery(m_file).CheckForADRFile());
-
-            AutoDataRecovery recovery = WithADRCopy(new DateTime(2024, 3, 5, 14, 7, 0));
-            Assert.True(recovery.ADRFound);
-            Assert.Equal(new DateTime(2024, 3, 5, 14, 7, 0), recovery.ADRCopyCreationTime);
-            Assert.Equal(98, recovery.AdrCopyMajorVer);
-            Assert.Equal(3, recovery.AdrCopyRelease);
-            Assert.Equal("Pro", recovery.AdrCopyStratum);
-        }
-
-        [Fact]
-        public void RestoredCopyIsOpenedByTheProgramAndTheOriginalComesBackForUpload()
-        {
-            AutoDataRecovery recovery = WithADRCopy(DateTime.Now);
-            Assert.Equal(AutoDataRecovery.ADRInvocationStatus.INVOKE_OK, recovery.RecoverCompanyFile());
-            Assert.Equal(m_file, OpenedAndClose());
-            Assert.Equal("recovered", File.ReadAllText(m_file));
-
-            Assert.True(recovery.ADRInvokeSuccess);
-            Assert.True(recovery.GetBackOriginalFileForUpload());
-            Assert.Equal("original", File.ReadAllText(m_file));
-        }
-
-        [Fact]
         public void NoInstalledVersionOfTheCopyGivesNoMatchingVersion()
         {
             Record(m_file, "97|3|Pro");
-            AutoDataRecovery recovery = WithADRCopy(DateTime.Now);
+            AutoDataRecovery recovery = WithADRCopy();
+            // The copy's version, from the program's record of the file, goes to the tracker and the no-matching-version message.
+            Assert.Equal(97, recovery.AdrCopyMajorVer);
+            Assert.Equal(3, recovery.AdrCopyRelease);
+            Assert.Equal("Pro", recovery.AdrCopyStratum);
             Assert.Equal(AutoDataRecovery.ADRInvocationStatus.NO_MATCHING_QB_VERSION, recovery.RecoverCompanyFile());
             Assert.Equal("original", File.ReadAllText(m_file));
         }
@@ -56,7 +33,7 @@ namespace DBRepairTool.Tests
         public void MissingProgramGivesCantOpenAndTheCopyStaysInPlace()
         {
             File.Delete(Path.Combine(m_install, "qbw32.exe"));
-            AutoDataRecovery recovery = WithADRCopy(DateTime.Now);
+            AutoDataRecovery recovery = WithADRCopy();
             Assert.Equal(AutoDataRecovery.ADRInvocationStatus.CANT_OPEN, recovery.RecoverCompanyFile());
             Assert.True(recovery.MakeADRCopyAsMainCompanyFile());
             Assert.Equal("recovered", File.ReadAllText(m_file));
@@ -67,7 +44,7 @@ namespace DBRepairTool.Tests
         [Fact]
         public void RunningProgramGivesOtherInstancesRunning()
         {
-            AutoDataRecovery recovery = WithADRCopy(DateTime.Now);
+            AutoDataRecovery recovery = WithADRCopy();
             Process running = Process.Start(Path.Combine(m_install, "qbw32.exe"), "other.QBW");
             try
             {

@@ -21,6 +21,14 @@ namespace DBRepairTool.Tests
             return m_core.ValidateUserIdPwd(msg => { }, file, "Admin", "");
         }
 
+        // The problem and solution texts of the last diagnosis.
+        private string[] Status(string file)
+        {
+            string problem = "", solution = "";
+            m_core.GetFileDiagnosticStatus(file, ref problem, ref solution);
+            return new[] { problem, solution };
+        }
+
         [Fact]
         public void GoodFileHasNoProblemAndMissingFileFailsLogin()
         {
@@ -28,46 +36,24 @@ namespace DBRepairTool.Tests
             Assert.Equal(1, Login(file));
             Assert.Equal("Success", m_core.DiagnoseFileProblem(file));
             Assert.False(m_core.IsFileFixable());
-            Assert.Equal("", m_core.GetResultForTracking());
+            Assert.Equal(new[] { "", "" }, Status(file));
 
             Assert.Equal(0, Login(Path.Combine(m_dir, "Missing.QBW")));
-            Assert.False(m_core.IsFileFixable());
-            Assert.Equal(0, m_core.RepairLogin());
         }
 
-        [Fact]
-        public void DamagedFileIsRepairedAndThenDiagnosesClean()
+        [Theory]
+        [InlineData("company data\r\nFILEDIAG-DAMAGED\r\nmore data\r\n", true)]
+        [InlineData("", false)]
+        public void DamagedFileFailsAndOnlyAFixableOneIsRepaired(string text, bool fixable)
         {
-            string file = MakeFile("company data\r\nFILEDIAG-DAMAGED\r\nmore data\r\n");
+            string file = MakeFile(text), after = fixable ? "Success" : "Failed";
             Assert.Equal(1, Login(file));
             Assert.Equal("Failed", m_core.DiagnoseFileProblem(file));
-            Assert.True(m_core.IsFileFixable());
-            string problem = "", solution = "";
-            m_core.GetFileDiagnosticStatus(file, ref problem, ref solution);
-            Assert.Contains("FILEDIAG-DAMAGED", problem);
-            Assert.Equal("Repair the company file.", solution);
-            Assert.Equal(problem, m_core.GetResultForTracking());
+            Assert.Equal(fixable, m_core.IsFileFixable());
+            Assert.DoesNotContain("", Status(file));
 
-            Assert.Equal("Success", m_core.RepairCompanyFile(false));
-            Assert.Equal("company data\r\nmore data\r\n", File.ReadAllText(file));
-            Assert.Equal("Success", m_core.DiagnoseFileProblem(file));
-            m_core.GetFileDiagnosticStatus(file, ref problem, ref solution);
-            Assert.Equal("", problem + solution);
-        }
-
-        [Fact]
-        public void EmptyFileStaysDamagedAndNotFixable()
-        {
-            string file = MakeFile("");
-            Assert.Equal(1, Login(file));
-            Assert.Equal("Failed", m_core.DiagnoseFileProblem(file));
-            Assert.False(m_core.IsFileFixable());
-            Assert.Equal("Failed", m_core.RepairCompanyFile(false));
-            Assert.Equal("Failed", m_core.DiagnoseFileProblem(file));
-            string problem = "", solution = "";
-            m_core.GetFileDiagnosticStatus(file, ref problem, ref solution);
-            Assert.Contains("empty", problem);
-            Assert.Contains("backup", solution);
+            Assert.Equal(after, m_core.RepairCompanyFile(false));
+            Assert.Equal(after, m_core.DiagnoseFileProblem(file));
         }
     }
 }

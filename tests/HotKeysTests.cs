@@ -5,8 +5,10 @@ using Xunit;
 
 namespace DBRepairTool.Tests
 {
-    public class HotKeysTests
+    public class HotKeysTests : IDisposable
     {
+        private readonly string m_trackingUrl = Environment.GetEnvironmentVariable("CYNORIX_TRACKING_URL");
+
         // The main form with its key handling open to the test.
         private class KeyScreen : CYNORIXScreen
         {
@@ -18,12 +20,13 @@ namespace DBRepairTool.Tests
 
             public Screen Current
             {
-                get
-                {
-                    object controller = typeof(CYNORIXScreen).GetField("m_controller", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this);
-                    return (Screen)controller.GetType().GetProperty("CurrentScreen").GetValue(controller);
-                }
+                get { return ((Controller)typeof(CYNORIXScreen).GetField("m_controller", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this)).CurrentScreen; }
             }
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("CYNORIX_TRACKING_URL", m_trackingUrl);
         }
 
         [Fact]

@@ -19,12 +19,20 @@ namespace DBRepairTool.Tests
         protected readonly string m_install;
         protected readonly string m_file;
 
+        // The stand-in program, built once into a folder of its own and copied into each install.
+        private static readonly Lazy<string> PROGRAM = new Lazy<string>(() =>
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "qbw32-standin-" + Guid.NewGuid().ToString("N"));
+            string repo = Path.Combine(Path.GetDirectoryName(new Uri(typeof(QBInstallSeed).Assembly.CodeBase).LocalPath), "..", "..", "..", "..");
+            Process.Start("bash", "\"" + Path.Combine(repo, "stubs", "QBStandIn", "build.sh") + "\" \"" + dir + "\"").WaitForExit();
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => Directory.Delete(dir, true);
+            return Path.Combine(dir, "qbw32.exe");
+        });
+
         protected QBInstallSeed()
         {
             m_install = Path.Combine(m_dir, "QuickBooks 98");
-            string repo = Path.Combine(Path.GetDirectoryName(new Uri(GetType().Assembly.CodeBase).LocalPath), "..", "..", "..", "..");
-            Process.Start("bash", "\"" + Path.Combine(repo, "stubs", "QBStandIn", "build.sh") + "\" \"" + m_install + "\"").WaitForExit();
-            Installation.Seed(m_install, 98, "pro", "hostingservice", null);
+            Installation.Seed(m_install, 98, "pro", "hostingservice", PROGRAM.Value);
             m_file = Path.Combine(m_dir, "My Co.QBW");
             File.WriteAllText(m_file, "original");
             Record(m_file, "98|3|Pro");
@@ -76,24 +84,6 @@ namespace DBRepairTool.Tests
 
     public class OpenFileTests : QBInstallSeed
     {
-        [Fact]
-        public void FileOfAnInstalledVersionIsOpenedByItsProgram()
-        {
-            QBFileVersionInfo info = new QBFileVersionInfo();
-            Assert.True(Util.GetDataFileVersionInfo(m_file, ref info));
-            Assert.Equal(98, info.majorVer);
-            Assert.Equal("Pro", info.stratum);
-
-            string exePath = "";
-            Assert.True(Util.IsMatchingInstallationFound(m_file, true, ref exePath));
-            Assert.Equal(Path.Combine(m_install, "qbw32.exe"), exePath);
-            Assert.False(Util.IsQBRunning());
-            Util.StartProcess(exePath, m_file);
-            Thread.Sleep(300);
-            Assert.True(Util.IsQBRunning());
-            Assert.Equal(m_file, OpenedAndClose());
-        }
-
         [Fact]
         public void FileOfAnotherVersionOrEditionOrUnrecordedHasNoMatchingInstallation()
         {

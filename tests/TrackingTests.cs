@@ -9,6 +9,7 @@ namespace DBRepairTool.Tests
 {
     public class TrackingTests : TempFolder
     {
+        private readonly string m_trackingUrl = Environment.GetEnvironmentVariable("CYNORIX_TRACKING_URL");
         private readonly Stubs.SupportServer m_server;
 
         public TrackingTests()
@@ -22,6 +23,7 @@ namespace DBRepairTool.Tests
         public override void Dispose()
         {
             m_server.Stop();
+            Environment.SetEnvironmentVariable("CYNORIX_TRACKING_URL", m_trackingUrl);
             base.Dispose();
         }
 

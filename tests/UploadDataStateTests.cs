@@ -76,8 +76,10 @@ namespace DBRepairTool.Tests
             Write(b, 20, DateTime.Now);
 
             first.DeleteFromFile();
+            Assert.Equal(0, first.FileOffset);
 
-            Assert.False(Read(a).ReadData());
+            UploadDataState gone = new UploadDataState { LogFile = first.LogFile, FileName = a };
+            Assert.False(gone.ReadData());
             Assert.True(Read(b).DataFound);
         }
 

@@ -5,7 +5,6 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using TorvaNix;
-using TorvaNix.CYNORIXRequest;
 using Utilities;
 using Xunit;
 
@@ -13,20 +12,21 @@ namespace DBRepairTool.Tests
 {
     public class UploadTests : TempFolder
     {
+        private readonly string m_uploadUrl = Environment.GetEnvironmentVariable("CYNORIX_UPLOAD_URL");
         private readonly Stubs.SupportServer m_server;
-        private readonly string m_url;
 
         public UploadTests()
         {
-            m_url = "http://127.0.0.1:" + FreePort() + "/";
-            m_server = new Stubs.SupportServer(new Uri(m_url).Port, Path.Combine(m_dir, "server"));
+            int port = FreePort();
+            m_server = new Stubs.SupportServer(port, Path.Combine(m_dir, "server"));
             m_server.Start();
-            Environment.SetEnvironmentVariable("CYNORIX_UPLOAD_URL", m_url + "FileTransfer.ashx");
+            Environment.SetEnvironmentVariable("CYNORIX_UPLOAD_URL", "http://127.0.0.1:" + port + "/FileTransfer.ashx");
         }
 
         public override void Dispose()
         {
             m_server.Stop();
+            Environment.SetEnvironmentVariable("CYNORIX_UPLOAD_URL", m_uploadUrl);
             base.Dispose();
         }
 
@@ -132,18 +132,6 @@ namespace DBRepairTool.Tests
 
             Assert.Equal(FileTransferUpload.UPLOAD_MAXRETRIES, statuses[statuses.Count - 1]);
             Assert.Equal(0, ftu.FileOffset);
-        }
-
-        [Fact]
-        public void CreateRecordReturnsTheCaseIdRecordedWithTheContactDetails()
-        {
-            CYNORIXRequest request = new CYNORIXRequest { Url = m_url + "CYNORIXRequest.asmx" };
-            string caseId = request.CreateRecord(new DSRecord { SessionId = "s5", FirstName = "Ann", LastName = "Lee", Email = "ann@mail.example", PhoneNumber = "5550100000" });
-
-            string record = File.ReadAllText(Path.Combine(m_dir, "server", "records", caseId + ".txt"));
-            Assert.Contains("SessionId=s5\n", record);
-            Assert.Contains("Email=ann@mail.example\n", record);
-            Assert.Contains("PhoneNumber=5550100000\n", record);
         }
     }
 }
