@@ -258,8 +258,8 @@ namespace TorvaNix
         }
 
         /// <summary>
-        /// Rewrites the log without the record for FileName. Errors are logged and the log is left
-        /// as it was.
+        /// Rewrites the log without the record for FileName, and clears the offset held here so that
+        /// the next upload starts from zero. Errors are logged and the log is left as it was.
         /// </summary>
         public void DeleteFromFile()
         {
@@ -300,6 +300,7 @@ namespace TorvaNix
                     File.Copy(tempFile, m_logFile, true);
                     File.Delete(tempFile);
                 }
+                m_offset = 0;
             }
             catch (Exception ex)
             {

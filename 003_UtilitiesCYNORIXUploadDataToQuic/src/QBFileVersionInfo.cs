@@ -8,5 +8,6 @@ namespace Utilities
     {
         public string stratum;
         public int majorVer;
+        public int releaseNumber;
     }
 }

@@ -155,14 +155,7 @@ namespace Utilities
 
         public static void ViewBackupFolder(string companyFile)
         {
-            try
-            {
-                Open(GetBackupFolder(companyFile));
-            }
-            catch (Exception e)
-            {
-                Logger.WriteToLog("Exception in ViewBackupFolder " + e.ToString());
-            }
+            Open(GetBackupFolder(companyFile));
         }
 
         public static void ViewFile(string file)
@@ -215,6 +208,7 @@ namespace Utilities
                 if (fields.Length > 3 && string.Compare(fields[0], file, true) == 0)
                 {
                     versionInfo.majorVer = int.Parse(fields[1]);
+                    versionInfo.releaseNumber = int.Parse(fields[2]);
                     versionInfo.stratum = fields[3];
                     return true;
                 }

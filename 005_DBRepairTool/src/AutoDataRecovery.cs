@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using Microsoft.Win32;
 
 using Utilities;
 
@@ -24,7 +23,6 @@ namespace DBRepairTool
         }
 
         private const string ADR_FOLDER = "QuickBooksAutoDataRecovery";
-        private const string QB_FINDER_KEY = @"Software\Intuit\QuickBooksCommon\QBFinder";
 
         private string m_companyFile;
         private string m_adrFile;
@@ -65,21 +63,13 @@ namespace DBRepairTool
         /// </summary>
         public void GetADRCopyQBVersionInfo()
         {
-            RegistryKey key = Registry.CurrentUser.OpenSubKey(QB_FINDER_KEY, false);
-            if (key == null)
+            QBFileVersionInfo versionInfo = new QBFileVersionInfo();
+            if (Util.GetDataFileVersionInfo(m_companyFile, ref versionInfo))
             {
-                return;
-            }
-            foreach (string name in key.GetValueNames())
-            {
-                string[] fields = ((key.GetValue(name) as string) ?? "").Split('|');
-                if (fields.Length > 3 && string.Compare(fields[0], m_companyFile, true) == 0)
-                {
-                    AdrCopyMajorVer = int.Parse(fields[1]);
-                    AdrCopyRelease = int.Parse(fields[2]);
-                    AdrCopyStratum = fields[3];
-                    AdrCopyFlavour = fields[3].ToLower();
-                }
+                AdrCopyMajorVer = versionInfo.majorVer;
+                AdrCopyRelease = versionInfo.releaseNumber;
+                AdrCopyStratum = versionInfo.stratum;
+                AdrCopyFlavour = versionInfo.stratum.ToLower();
             }
         }
 
@@ -97,7 +87,7 @@ namespace DBRepairTool
             {
                 return ADRInvocationStatus.OTHER_QB_INSTANCES_RUNNING;
             }
-            if (exePath.Length == 0 || !MakeADRCopyAsMainCompanyFile())
+            if (!MakeADRCopyAsMainCompanyFile())
             {
                 return ADRInvocationStatus.CANT_OPEN;
             }

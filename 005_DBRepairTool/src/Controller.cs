@@ -2051,7 +2051,6 @@ namespace DBRepairTool
 
                 // Remove upload state file.
                 m_uploadInfo.DeleteFromFile();
-                m_uploadInfo.FileOffset = 0;
                 // After a hash mismatch the saved state is removed, so the next upload starts
                 // again from offset zero.
                 Logger.WriteToFileInfo("Server/Local hash mismatch. File upload incomplete.");

@@ -3,7 +3,7 @@
 namespace DBRepairTool
 {
     using System;
-    using System.Net.NetworkInformation;
+    using Utilities;
     using System.Windows.Forms;
 
     static class Program
@@ -24,7 +24,7 @@ namespace DBRepairTool
         /// </summary>
         public static bool IsConnectedToInternet()
         {
-            return NetworkInterface.GetIsNetworkAvailable();
+            return Util.IsNetworkAvailable();
         }
     }
 }

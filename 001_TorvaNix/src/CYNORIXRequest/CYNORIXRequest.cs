@@ -210,19 +210,8 @@ namespace TorvaNix.CYNORIXRequest {
     [System.ComponentModel.DesignerCategoryAttribute("code")]
     public partial class CreateRecordCompletedEventArgs : System.ComponentModel.AsyncCompletedEventArgs {
 
-        private object[] results;
-
-        internal CreateRecordCompletedEventArgs(object[] results, System.Exception exception, bool cancelled, object userState) :
+        internal CreateRecordCompletedEventArgs(System.Exception exception, bool cancelled, object userState) :
                 base(exception, cancelled, userState) {
-            this.results = results;
-        }
-
-        /// <remarks/>
-        public string Result {
-            get {
-                this.RaiseExceptionIfNecessary();
-                return ((string)(this.results[0]));
-            }
         }
     }
 }
