@@ -19,13 +19,11 @@ namespace DBRepairTool.Tests
         protected readonly string m_install;
         protected readonly string m_file;
 
-        // The stand-in program, built once into a folder of its own and copied into each install.
+        // The stand-in program, built once a run into the test output folder and copied into each install.
         private static readonly Lazy<string> PROGRAM = new Lazy<string>(() =>
         {
-            string dir = Path.Combine(Path.GetTempPath(), "qbw32-standin-" + Guid.NewGuid().ToString("N"));
-            string repo = Path.Combine(Path.GetDirectoryName(new Uri(typeof(QBInstallSeed).Assembly.CodeBase).LocalPath), "..", "..", "..", "..");
-            Process.Start("bash", "\"" + Path.Combine(repo, "stubs", "QBStandIn", "build.sh") + "\" \"" + dir + "\"").WaitForExit();
-            AppDomain.CurrentDomain.ProcessExit += (s, e) => Directory.Delete(dir, true);
+            string bin = Path.GetDirectoryName(new Uri(typeof(QBInstallSeed).Assembly.CodeBase).LocalPath), dir = Path.Combine(bin, "QBStandIn");
+            Process.Start("bash", "\"" + Path.Combine(bin, "..", "..", "..", "..", "stubs", "QBStandIn", "build.sh") + "\" \"" + dir + "\"").WaitForExit();
             return Path.Combine(dir, "qbw32.exe");
         });
 
