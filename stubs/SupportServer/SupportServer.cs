@@ -67,14 +67,22 @@ namespace Stubs
                 }
                 try
                 {
-                    Handle(context.Request, context.Response);
+                    try
+                    {
+                        Handle(context.Request, context.Response);
+                    }
+                    catch (Exception x)
+                    {
+                        Console.Error.WriteLine(x);
+                        context.Response.StatusCode = 500;
+                    }
+                    context.Response.Close();
                 }
                 catch (Exception x)
                 {
-                    Console.Error.WriteLine(x);
-                    context.Response.StatusCode = 500;
+                    // The caller went away, or the server was stopped while answering.
+                    Console.Error.WriteLine(x.Message);
                 }
-                context.Response.Close();
             }
         }
 
