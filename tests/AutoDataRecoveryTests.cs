@@ -48,7 +48,8 @@ namespace DBRepairTool.Tests
             Process running = Process.Start(Path.Combine(m_install, "qbw32.exe"), "other.QBW");
             try
             {
-                System.Threading.Thread.Sleep(300);
+                for (int i = 0; i < 100 && Process.GetProcessesByName("qbw32").Length == 0; i++)
+                    System.Threading.Thread.Sleep(50);
                 Assert.Equal(AutoDataRecovery.ADRInvocationStatus.OTHER_QB_INSTANCES_RUNNING, recovery.RecoverCompanyFile());
                 Assert.Equal("original", File.ReadAllText(m_file));
             }

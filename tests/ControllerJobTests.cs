@@ -168,6 +168,8 @@ namespace DBRepairTool.Tests
             Reach(result);
             if (adrCopy)
             {
+                // The date follows the switch of screen.
+                Until(() => LastMessage() == time.ToString("MM/dd/yyyy h:mm tt"));
                 Assert.Equal(time.ToString("MM/dd/yyyy h:mm tt"), LastMessage());
                 m_c.NotifyUserAction(UserAction.UseADR);
                 Assert.Equal(m_file, OpenedAndClose());
