@@ -131,6 +131,10 @@ namespace DBRepairTool.Tests
             Assert.Equal(1, m_tracked);
             Assert.True(m_c.NetworkCheckStatus.HostingMode);
             Assert.True(m_c.NetworkCheckStatus.FixAttempted);
+
+            // Ctrl+Shift+S on a workstation: its unshared folder is not offered for sharing, and the result is shown again.
+            m_c.NotifyUserAction(UserAction.CheckIfFolderShared);
+            Assert.Equal(2, m_tracked);
         }
 
         // Jobs 3, 4 and 9, file check only: the repair runs with the options chosen, then Open New File.

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using Intuit.SYBEVAN.DataHelper.CFScan;
 using NetworkRepairCore;
 using SeedInstall;
 using Xunit;
@@ -102,6 +103,23 @@ namespace DBRepairTool.Tests
             Assert.Equal("Failed to define Windows firewall exceptions for QuickBooks.", status.FirewallExceptionStatus);
         }
 
+        // The repair's file step: the descriptor is rewritten whole, and the service user is granted the file.
+        [Fact]
+        public void RepairRewritesTheDescriptorAndGrantsTheServiceUser()
+        {
+            string file = Path.Combine(m_dir, "company.qbw");
+            File.WriteAllText(file, "data");
+            File.WriteAllText(file + CFFinder.kNDFileExt, "[NetConnect]\nFilePath=" + file + ".moved\nServerMode=1\n");
+            new QBConnectivity().CheckNDFile(file);
+            Assert.Equal("[NetConnect]\r\nFilePath=" + file + "\r\nServerMode=1\r\n", File.ReadAllText(file + CFFinder.kNDFileExt));
+
+            bool error;
+            CFFinder.SetPermissionsForSpecificQBDataServiceUser(file, Environment.UserName, out error);
+            Assert.False(error);
+            CFFinder.SetPermissionsForSpecificQBDataServiceUser(file, "no-such-service-user", out error);
+            Assert.True(error);
+        }
+
         // Job 7: the connectivity check of a remote host by name, without a company file.
         [Fact]
         public void RemoteHostCheckReachesTheNamedHost()
@@ -109,7 +127,17 @@ namespace DBRepairTool.Tests
             NetworkRepair repair = Seeded("hostingservice");
             repair.RemoteHosting = true;
             repair.HostName = "localhost";
-            repair.CheckNetworkAccessToFile();
+            // With only the database port closed, its message alone is listed.
+            TcpListener portFinder = new TcpListener(IPAddress.Loopback, 8019);
+            portFinder.Start();
+            try
+            {
+                Assert.Contains("'QuickBooks Database Port Service'", Assert.Single(repair.CheckNetworkAccessToFile().PortsStatus));
+            }
+            finally
+            {
+                portFinder.Stop();
+            }
             TcpListener listener = new TcpListener(IPAddress.Loopback, QBConnectivity.m_DBPort);
             listener.Start();
             try

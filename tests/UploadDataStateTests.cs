@@ -43,13 +43,14 @@ namespace DBRepairTool.Tests
         [Fact]
         public void RecordIsReadBackForItsOwnFileOnly()
         {
-            string a = MakeFile("a.qbw", 10), b = MakeFile("b.qbw", 20);
-            Write(a, 10, DateTime.Now);
+            // b's path holds a's whole name: writing a's record must leave b's alone.
+            string a = MakeFile("a.qbw", 10), b = MakeFile("a.qbw.old", 20);
             Write(b, 20, DateTime.Now);
+            Write(a, 10, DateTime.Now);
 
             UploadDataState read = Read(b);
             Assert.True(read.DataFound);
-            Assert.Equal("session-b.qbw", read.SessionID);
+            Assert.Equal("session-a.qbw.old", read.SessionID);
             Assert.Equal(1024, read.FileOffset);
             Assert.Equal("Ann", read.CustomerData.FirstName);
             Assert.Equal("a@b.example", read.CustomerData.EmailID);
@@ -71,7 +72,7 @@ namespace DBRepairTool.Tests
         [Fact]
         public void DeleteFromFileDropsThatRecordAndKeepsTheOthers()
         {
-            string a = MakeFile("a.qbw", 10), b = MakeFile("b.qbw", 20);
+            string a = MakeFile("a.qbw", 10), b = MakeFile("a.qbw.old", 20);
             UploadDataState first = Write(a, 10, DateTime.Now);
             Write(b, 20, DateTime.Now);
 

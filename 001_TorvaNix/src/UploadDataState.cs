@@ -190,10 +190,10 @@ namespace TorvaNix
                                 {
                                     line = GetDecodedStringFromBase64EncodedString(line);
                                 }
-                                // Here any line containing the file name anywhere is treated as
-                                // its record and replaced. If several lines match, each is
-                                // replaced by the same new line.
-                                if (line.Contains(m_fileName))
+                                // A line is this file's record when its first field equals the
+                                // whole file name, as ReadData matches it. If several lines match,
+                                // each is replaced by the same new line.
+                                if (m_fileName.Equals(line.Split(m_separator)[0]))
                                 {
                                     found = true;
                                     line = lineToWrite;
@@ -283,9 +283,8 @@ namespace TorvaNix
                                     line = GetDecodedStringFromBase64EncodedString(line);
                                 }
 
-                                // Every line containing the file name anywhere is dropped, not
-                                // only the line whose first field matches.
-                                if (!line.Contains(m_fileName))
+                                // Only the line whose first field equals the file name is dropped.
+                                if (!m_fileName.Equals(line.Split(m_separator)[0]))
                                 {
                                     if (Encrypted)
                                     {

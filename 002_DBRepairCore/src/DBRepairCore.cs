@@ -58,7 +58,7 @@ namespace DBRepairCore
         /// <param name="lpBuffer"></param>
         /// <param name="lpBufferSize"></param>
         /// <returns></returns>
-        [DllImport("mpr.dll")]
+        [DllImport("mpr.dll", CharSet = CharSet.Auto)]
         private static extern int WNetGetUniversalName(string lpLocalPath, int dwInfoLevel, ref UNIVERSAL_NAME_INFO lpBuffer, ref int lpBufferSize);
        
         /// <summary>

@@ -2784,6 +2784,7 @@ namespace DBRepairTool
                     // BackBtn is in this screen's map, but it is hidden again here after the map
                     // has shown it.
                     BackBtn.Visible = false;
+                    RemoveNWResultsIfNeeded();
                     this.CancelBtn.Text = NEXT_TEXT;
                     break;
                 case Screen.NDTOnlyResult:
@@ -2805,8 +2806,10 @@ namespace DBRepairTool
         /// </summary>
         private void RemoveNWResultsIfNeeded()
         {
-            // Undoes the growth applied in ResizeAndSetNetworkResultWidgest. Resetting
-            // m_resizeHeight to 0 keeps a second call from shrinking the window again.
+            // Removes the result panel and undoes the growth applied in
+            // ResizeAndSetNetworkResultWidgest. Resetting m_resizeHeight to 0 keeps a second call
+            // from shrinking the window again.
+            this.Controls.Remove(NetworkResultPanel);
             if (m_resizeHeight > 0)
             {
                 this.Size = new Size(this.Size.Width, this.Size.Height - m_resizeHeight);
@@ -2823,6 +2826,7 @@ namespace DBRepairTool
         {
             if (m_controller.RunNDT)
             {
+                RemoveNWResultsIfNeeded();
                 ParseNetworkResultForDisplay();
                 AddNetworkResultWidgets();
             }
@@ -2852,8 +2856,8 @@ namespace DBRepairTool
                 qbMonitorSvcSuffix = " on this computer.";
                 fileLocationSuffix = "on this computer.";
             }
-            // Entries are only ever appended. This class never clears m_NetworkResultDispParams,
-            // so each call adds to whatever earlier calls left.
+            // The list is rebuilt on each call, so a later result screen lists each finding once.
+            m_NetworkResultDispParams.Clear();
             if (this.m_controller.NetworkCheckStatus != null)
             {
                 // Hosting mode, folder write access and folder sharing are reported only when this
@@ -2968,7 +2972,7 @@ namespace DBRepairTool
             NetworkResultDetail.ForeColor = Color.Maroon;
             NetworkResultDetail.BorderStyle = BorderStyle.None;
             NetworkResultDetail.Location = new Point(25, 100);
-            NetworkResultDetail.MaxLength = 10;
+            NetworkResultDetail.MaxLength = int.MaxValue;
             NetworkResultDetail.Name = "NetworkResultDetail";
             NetworkResultDetail.ScrollBars = RichTextBoxScrollBars.None;
             NetworkResultDetail.Size = new Size(518, 20);
@@ -3282,10 +3286,11 @@ namespace DBRepairTool
                     }
                     else
                     {
-                        // Recording the folder as not shared makes ParseNetworkResultForDisplay
-                        // list it as unshared on a server. The tracking step then runs straight
-                        // away.
-                        this.m_controller.NetworkCheckStatus.IsCompanyFileFolderShared = false;
+                        // Recording the folder as not shared, when there is a status, makes
+                        // ParseNetworkResultForDisplay list it as unshared on a server. The
+                        // tracking step then runs straight away.
+                        if (m_controller.NetworkCheckStatus != null)
+                            this.m_controller.NetworkCheckStatus.IsCompanyFileFolderShared = false;
                         m_controller_TrackDataEvent();
                     }
                 }
@@ -3725,7 +3730,8 @@ namespace DBRepairTool
                 if (qbMappedPath != null)
                 {
                     // Each value holds a path followed by '|' and more data; only the text before
-                    // the first '|' is used. A '|' at position 0 yields no new path.
+                    // the first '|' is used. No '|', or one at position 0, yields no path.
+                    qbPath = null;
                     int index = qbMappedPath.IndexOf('|');
                     if (index > 0)
                     {
@@ -3754,6 +3760,7 @@ namespace DBRepairTool
                     }
                 }
             }
+            subKey.Close();
         }
 
         public void UpdateNetworkCheckOptionsBtns()
@@ -3859,12 +3866,16 @@ namespace DBRepairTool
 
                 // display the dialog
                 IntPtr ptrRetVal = IntPtr.Zero;
-                mbi.pszDisplayName = "";
+                mbi.pszDisplayName = pszPath;
                 ptrRetVal = SHBrowseForFolder(mbi);
+                string displayName = Marshal.PtrToStringAnsi(pszPath);
                 Marshal.FreeHGlobal(pszPath);   // we're done with the string buffer
+                // Both item lists belong to the caller, which frees them with the task allocator.
+                Marshal.FreeCoTaskMem(pidlRoot);
                 if (ptrRetVal != IntPtr.Zero)
                 {
-                    return mbi.pszDisplayName;  // the selected path
+                    Marshal.FreeCoTaskMem(ptrRetVal);
+                    return displayName;  // the selected path
                 }
             }
             return null;  // cancelled
@@ -3876,13 +3887,13 @@ namespace DBRepairTool
         {
             /// <summary>
             /// Sequential layout: field order and sizes must stay as in the native BROWSEINFO, or
-            /// the shell reads the wrong fields. The LPStr strings match the ANSI marshalling
-            /// DllImport uses by default for SHBrowseForFolder.
+            /// the shell reads the wrong fields. pszDisplayName points to the caller's MAX_PATH
+            /// buffer; the LPStr title matches the ANSI marshalling DllImport uses by default for
+            /// SHBrowseForFolder.
             /// </summary>
             public IntPtr hwndOwner;
             public IntPtr pidlRoot;
-            [MarshalAs(UnmanagedType.LPStr)]
-            public string pszDisplayName;
+            public IntPtr pszDisplayName;
             [MarshalAs(UnmanagedType.LPStr)]
             public string lpszTitle;
             public int ulFlags;

@@ -336,10 +336,18 @@ namespace DBRepairTool
 		{
 			try
 			{
+				// A core call that threw left no result (DoWork only logs it): the check then
+				// ends as a problem that was not repaired.
+				if (e.Result == null)
+				{
+					m_issueDetected = true;
+					m_issueRepaired = false;
+					DoDiagnoseRepairCompleted();
+					return;
+				}
 				switch (m_backgroundAction)
 				{
-					// The unboxing cast assumes DoWork stored an int. If the core call threw,
-					// Result is null, the cast throws, and the exception is only logged.
+					// The unboxing cast assumes DoWork stored an int.
 					case BackgroundAction.LOGIN: m_validateLoginResult = (int)e.Result;
 
 						// The login codes are -103 for bad credentials, 1 for success and 0 for a
@@ -459,9 +467,6 @@ namespace DBRepairTool
 						break;
 
 					case BackgroundAction.DIAGNOSE:
-						// The worker's DoWork swallows exceptions and leaves Result null. In that
-						// case "as string" yields null and Equals throws, and the outer catch only
-						// logs it, so the flow stops without reaching a completion screen.
 						m_diagnoseOrRepairResult = e.Result as string;
 						if (m_diagnoseOrRepairResult.Equals("Failed"))
                         {
@@ -741,12 +746,16 @@ namespace DBRepairTool
         {
             // A path with a leading backslash is network-based, so folder sharing is offered only
             // for local paths on non-workstation machines. A local, unshared folder on a
-            // workstation reaches neither branch, and no tracking event fires.
+            // workstation goes on to the tracking event, as a shared one does.
             if (NetworkCheckStatus!=null && !NetworkCheckStatus.IsCompanyFileFolderShared  && !CompanyFileFullPath.StartsWith(@"\"))
             {
                 if (!m_NWCore.IsWorkStation())
                 {
                     GoToScreen(Screen.SharingFolders);
+                }
+                else
+                {
+                    TrackDataEvent();
                 }
             }
             else

@@ -180,9 +180,9 @@ namespace NetworkRepairCore
                 var folderInfo = new DirectoryInfo(folderPath);
                 DirectorySecurity folderAcl = folderInfo.GetAccessControl(AccessControlSections.All);
 
-                // Rules are read with inherited ones included and translated to account names, so
-                // the Everyone group is matched by its name below.
-                AuthorizationRuleCollection acl = folderAcl.GetAccessRules(true, true, typeof(NTAccount));
+                // Rules are read with inherited ones included and as SIDs, so the Everyone group is
+                // matched by the world SID below, whatever its name in the system's language.
+                AuthorizationRuleCollection acl = folderAcl.GetAccessRules(true, true, typeof(SecurityIdentifier));
 
                 if (IsFolderShared(folderPath))
                 {
@@ -194,7 +194,7 @@ namespace NetworkRepairCore
                         // Every rule that is not for Everyone resets the flag to false, so the
                         // flag stays true only when the loop breaks on an Everyone rule with a
                         // FullControl bit set.
-                        if (ace.IdentityReference.Value.Equals("EveryOne", System.StringComparison.CurrentCultureIgnoreCase))
+                        if (ace.IdentityReference.Equals(new SecurityIdentifier(WellKnownSidType.WorldSid, null)))
                         {
                             // This test is true as soon as any FullControl bit is present, not
                             // only when the full set is granted.
@@ -230,10 +230,9 @@ namespace NetworkRepairCore
             //Inorder to make the folder in shared status,below steps must get executed in order
             //Step1:get the SID details of the Everyone group and convert these SID details into binary
             //      form in Byte array
-            NTAccount ntaccount = new NTAccount("Everyone");
-            // Translating by the name Everyone depends on that account name as it exists on the
-            // local machine.
-            SecurityIdentifier ntSID = (SecurityIdentifier)ntaccount.Translate(typeof(SecurityIdentifier));
+            // The world SID is the same on every machine, whatever the group is named in its
+            // language.
+            SecurityIdentifier ntSID = new SecurityIdentifier(WellKnownSidType.WorldSid, null);
             byte[] SIDbinary = new byte[ntSID.BinaryLength];
             ntSID.GetBinaryForm(SIDbinary, 0);
 

@@ -237,10 +237,11 @@ namespace NetworkRepairCore
 
                         m_ConnStatus.ReverseIPLookup = bresult;
                     }
-                    //stop the QBCFMonitorService service
-                    m_QBConn.StopService("QBCFMonitorService");
-                    // The monitor service is stopped just before pinging the database service. The
-                    // DB result therefore reflects the state with the monitor service down.
+                    //stop the QBCFMonitorService service on a workstation
+                    if (IsWorkStation())
+                        m_QBConn.StopService("QBCFMonitorService");
+                    // On a workstation the monitor service is stopped just before pinging the
+                    // database service; on the host it keeps running for the port finder check.
                     m_ConnStatus.DBServiceReachable = m_QBConn.PingDBService(HostName, IPAddress, m_installDir, m_productVersion);
 
                     // Versions 19 and above get the file-open and port-finder checks. Older

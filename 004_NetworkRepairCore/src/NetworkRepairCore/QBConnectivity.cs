@@ -281,7 +281,7 @@ namespace NetworkRepairCore
 
 		//WNetGetUniversalName
 
-		[DllImport("mpr.dll")]private static extern int WNetGetUniversalName(string lpLocalPath, int dwInfoLevel, ref UNIVERSAL_NAME_INFO lpBuffer, ref int lpBufferSize);
+		[DllImport("mpr.dll", CharSet = CharSet.Auto)]private static extern int WNetGetUniversalName(string lpLocalPath, int dwInfoLevel, ref UNIVERSAL_NAME_INFO lpBuffer, ref int lpBufferSize);
 
 		[StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
 		struct UNIVERSAL_NAME_INFO
@@ -340,9 +340,8 @@ namespace NetworkRepairCore
 				                        {
 					                        // Trim the exe name off the end of the path
 					                        string enginePath = outInstallPath;
-					                        // Cuts at the last backslash. For a server-only path
-					                        // ending in "\", only the slash is removed. For
-					                        // "C:\A\B" the result is "C:\A".
+					                        // Cuts at the last backslash: "C:\A\qbw32.exe" and the
+					                        // server-only path "C:\A\" both give "C:\A".
 					                        int lastSlash = enginePath.LastIndexOf(@"\");
 					                        enginePath = enginePath.Substring(0, lastSlash);
 
@@ -1037,9 +1036,7 @@ namespace NetworkRepairCore
                 {
                     bool errorOccured;
                     CFFinder.SetPermissionsForSpecificQBDataServiceUser(localPath, user, out errorOccured);
-                    // errorOccured is true when setting succeeded, which is why true maps to
-                    // ProblemFixed here.
-                    if (errorOccured == false)
+                    if (errorOccured == true)
                     {
                         returnVal = QBConnectivityReturnCodes.Failure;
                         Logger.WriteToLog("Permission for " + user + " for the folder " + localPath + " is not set error occured");
@@ -3277,8 +3274,8 @@ namespace NetworkRepairCore
 			return qbRetCode;
 		}
 		/// <summary>
-		/// Returns the split message list only when the port finder port is closed. Otherwise it
-		/// returns null, even if the DB port message was built.
+		/// Returns one message for each closed port, the database port's first, or null when both
+		/// are open.
 		/// </summary>
 		public string[] GetPortStatusString(string HostName, int prodVersion)
 		{
@@ -3295,7 +3292,10 @@ namespace NetworkRepairCore
 			if (!IsPortOpened(HostName,m_PortFinderPort))
 			{
 				strBlockedPorts = strBlockedPorts + "Port number " + m_PortFinderPort + "- 'QuickBooks Port Finder Service' is closed on '" + HostName + "'.";
-				outPorts = strBlockedPorts.Split(new Char[] {','});
+			}
+			if (strBlockedPorts != null)
+			{
+				outPorts = strBlockedPorts.Split(new Char[] {','}, StringSplitOptions.RemoveEmptyEntries);
 			}
 			return outPorts;
 		}
@@ -3609,7 +3609,7 @@ namespace NetworkRepairCore
 
 		/// <summary>
 		/// Reads the server install folder for a version from the registry value named by flavor. A
-		/// folder containing qbw32.exe is returned without a trailing slash. A server-only folder
+		/// folder containing qbw32.exe gives the path of qbw32.exe. A server-only folder
 		/// containing the version's dblib DLL is returned with a trailing "\".
 		/// </summary>
 		private bool CheckServerOnly(int version, string flavor, out string exePath)
@@ -3636,7 +3636,7 @@ namespace NetworkRepairCore
 						string szFilePath2 = szFilePath1 + @"\qbw32.exe";
 						if (File.Exists(szFilePath2))
 						{
-							exePath = szFilePath1;
+							exePath = szFilePath2;
                             Logger.WriteToLog("QB + Server only Install, Exepath is : " + exePath);
 							return true;
 						}

@@ -179,17 +179,25 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
 		    fileList = null;
 		    try
 		    {
-			// An exception here ends the loop for this extension only. Files already handled keep
-			// their ".nd" file and permissions, and the scan goes on with the next extension.
+			// An exception listing the folder ends the loop for this extension only, and the scan
+			// goes on with the next extension.
 			fileList =  Directory.GetFiles(baseDirectory, searchString);
 			foreach (String fileName in fileList)
 			{
 			    // Only a newly created descriptor is recorded, because the single-argument
 			    // CreateNdFile returns Success on no path. In practice _ndFileList therefore stays
-			    // empty, while _qbFileList receives every match.
-			    if (cfReturnCodes.Success == this.CreateNdFile (fileName))
+			    // empty, while _qbFileList receives every match. A descriptor that cannot be
+			    // read or written is logged, and the file still gets its permissions.
+			    try
 			    {
-                                this._ndFileList.Add(fileName+ ".nd");
+				if (cfReturnCodes.Success == this.CreateNdFile (fileName))
+				{
+				    this._ndFileList.Add(fileName+ ".nd");
+				}
+			    }
+			    catch (Exception ex)
+			    {
+				Logger.WriteToLog("Exception handled: " + ex.Message);
 			    }
 			    this._qbFileList.Add (fileName);
 			    CFFinder.SetCompanyFilePermission (fileName);
@@ -259,10 +267,14 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
 	/// </summary>
 	public Boolean StartScanning()
 	{
-	    // A Thread cannot be started twice. Once the first scan has finished, IsAlive is false
-	    // again and Start throws ThreadStateException.
+	    // A Thread cannot be started twice, so a scan after a finished one runs on a new thread.
 	    if (!_scanThread.IsAlive )
 	    {
+		if (_scanThread.ThreadState != ThreadState.Unstarted)
+		{
+		    _scanThread = new Thread (new ThreadStart (FindThreadProc));
+		    _scanThread.Name = "Scanner Thread";
+		}
 		_ContinueScanning = true;
 		_scanThread.Priority = System.Threading.ThreadPriority.Highest;
 		_scanThread.Start();
@@ -378,9 +390,9 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
 	    }
 	    if (stringArray.Count != 0)
 	    {
-		// FileMode.Open does not truncate the file. If the new content is shorter than the old,
-		// the old trailing bytes stay after the last written line.
-		using (FileStream ndFileStream = new FileStream (theNdFileName, FileMode.Open, FileAccess.Write, FileShare.Read, 8, false))
+		// FileMode.Truncate empties the file first, so no old bytes stay after the last written
+		// line when the new content is shorter than the old.
+		using (FileStream ndFileStream = new FileStream (theNdFileName, FileMode.Truncate, FileAccess.Write, FileShare.Read, 8, false))
 		{
 		    Byte [] info = null;
 		    UTF8Encoding encoder;
@@ -502,16 +514,16 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
         int owner_name_buffer_length = 0;
         try
         {
-            // errorOccurred ends up holding the return value of the native call, not the flag
-            // written through ref. So a false value is what gets logged as a failure here.
-            errorOccurred = SetServiceUserRWPermission(localPath, serviceUser, ref ownerName, owner_name_buffer_length, ref errorOccurred);
-            if ((!errorOccurred))
+            // errorOccurred is set when the native call does not report success.
+            errorOccurred = !SetServiceUserRWPermission(localPath, serviceUser, ref ownerName, owner_name_buffer_length, ref errorOccurred);
+            if (errorOccurred)
             {
                 Logger.WriteToFileInfo(string.Format("Unable to set permissions for service user: {0} on {1}", serviceUser, localPath));
             }
         }
         catch (Exception ex)
         {
+            errorOccurred = true;
             Logger.WriteToFileInfo(string.Format("Unable to set permissions for service user: {0} {1} ", serviceUser, ex));
         }
 
@@ -571,31 +583,29 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
 	    ret = cfReturnCodes.Success;
 	    try
 	    {
-		// File.Create truncates any existing file. The header lines are written before the host
-		// lookup can fail, so a failed lookup leaves a zero-length ".nd" file and returns
+		// The content is built before File.Create, which truncates any existing file, so a failed
+		// host lookup creates no ".nd" file and returns GeneralFailure.
+		String HostName;
+		IPHostEntry HostInfo;
+		IPAddress[] HostIPs;
+		
+		HostName = Dns.GetHostName ();
+		HostInfo = Dns.GetHostEntry (HostName);
+		HostIPs = HostInfo.AddressList;
+		String infoData = "// This is QuickBooks configuration File. It exists while users are connected\r\n"; 
+		infoData += "// to a company file. Do not delete this file yourself. QuickBooks may not\r\n";
+		infoData += "// operate correctly if you manually delete this file. \r\n";
+		infoData += "[NetConnect]\r\n";
+		// Uses the first address DNS returns, which may be IPv6 or a different adapter's
+		// address. An empty list throws IndexOutOfRangeException, caught below as
 		// GeneralFailure.
+		infoData += "ServerIp=" + HostIPs[0] + "\r\n";
+		infoData += "EngineName=QB_" + HostName + "_18\r\n";
+		infoData += "ServerPort=10180\r\n";
+		infoData += "FilePath=" + theCompanyFileName + "\r\n";
+		infoData += "ServerMode=1\r\n";
 		using (FileStream ndFileStream = File.Create(ndFileName))
 		{
-		    
-		    String HostName;
-		    IPHostEntry HostInfo;
-		    IPAddress[] HostIPs;
-		    
-		    HostName = Dns.GetHostName ();
-		    HostInfo = Dns.GetHostEntry (HostName);
-		    HostIPs = HostInfo.AddressList;
-		    String infoData = "// This is QuickBooks configuration File. It exists while users are connected\r\n"; 
-		    infoData += "// to a company file. Do not delete this file yourself. QuickBooks may not\r\n";
-		    infoData += "// operate correctly if you manually delete this file. \r\n";
-		    infoData += "[NetConnect]\r\n";
-		    // Uses the first address DNS returns, which may be IPv6 or a different adapter's
-		    // address. An empty list throws IndexOutOfRangeException, caught below as
-		    // GeneralFailure.
-		    infoData += "ServerIp=" + HostIPs[0] + "\r\n";
-		    infoData += "EngineName=QB_" + HostName + "_18\r\n";
-		    infoData += "ServerPort=10180\r\n";
-		    infoData += "FilePath=" + theCompanyFileName + "\r\n";
-		    infoData += "ServerMode=1\r\n";
 		    UTF8Encoding encoder = new System.Text.UTF8Encoding (true);
 		    byte[] info = encoder.GetBytes(infoData);
 		    ndFileStream.Write(info,0,info.Length);
@@ -649,7 +659,7 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
 	    }
 	    if (stringArray.Count != 0)
 	    {	
-		using (FileStream ndFileStream = new FileStream (theNdFileName, FileMode.Open, FileAccess.Write, FileShare.Read, 8, false))
+		using (FileStream ndFileStream = new FileStream (theNdFileName, FileMode.Truncate, FileAccess.Write, FileShare.Read, 8, false))
 		{
 		    Byte [] info = null;
 		    UTF8Encoding encoder;
