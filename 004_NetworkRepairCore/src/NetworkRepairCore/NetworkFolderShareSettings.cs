@@ -139,13 +139,14 @@ namespace NetworkRepairCore
                 List<string> shareDetails = new List<string>();
                 // Every share on the machine is listed and compared by its Path; a share whose
                 // path only differs in letter case still counts as a match.
-                ManagementObjectSearcher shrs = new ManagementObjectSearcher("select * from win32_share");
-                ManagementClass shareClass = new ManagementClass("Win32_Share");
-                foreach (ManagementObject share in shrs.Get())
+                // The searcher, the class and the result collection are disposed after the search.
+                using (ManagementObjectSearcher shrs = new ManagementObjectSearcher("select * from win32_share"))
+                using (ManagementClass shareClass = new ManagementClass("Win32_Share"))
+                using (ManagementObjectCollection shares = shrs.Get())
+                foreach (ManagementObject share in shares)
                 {
-                    // If a share has no Path value, ToString throws here and the whole check
-                    // reports false through the catch below.
-                    string PathFound = share["Path"].ToString();
+                    // A share with no Path value reads as an empty path and matches no folder.
+                    string PathFound = Convert.ToString(share["Path"]);
                     if (PathFound.Equals(folderPath, System.StringComparison.CurrentCultureIgnoreCase))
                     {
                         return true;

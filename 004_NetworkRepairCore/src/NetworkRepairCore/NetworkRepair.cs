@@ -276,7 +276,7 @@ namespace NetworkRepairCore
                             {
                                 // On a workstation, a reachable port finder is stopped again and
                                 // marked Red. If the stop fails, PortFinderService keeps its
-                                // earlier value.
+                                // earlier value. On the host, a reachable port finder is Green.
                                 if (m_QBConn.StopService("QBCFMonitorService") == true)
                                 {
                                     m_ConnStatus.PortFinderService = ConnectivityStatus.Red;
@@ -285,6 +285,10 @@ namespace NetworkRepairCore
                                 {
                                     Utilities.Logger.WriteToLog(" Unable to stop QBCFMonitorService ");
                                 }
+                            }
+                            else
+                            {
+                                m_ConnStatus.PortFinderService = ConnectivityStatus.Green;
                             }
                         }
                         else
@@ -307,10 +311,10 @@ namespace NetworkRepairCore
         {
             try
             {
-                // This is a substring match, not an equality test. A short name such as "PC" also
-                // matches "PC01". An empty name always matches, which makes
-                // GetPortStatusForQuickBooks return null when no host is known.
-                return Dns.GetHostName().Contains(hostName);
+                // The first label of this machine's name is compared whole, in any letter case, as
+                // HostName holds the first label only; "PC" does not match "PC01", nor does an
+                // empty name.
+                return Dns.GetHostName().Split('.')[0].Equals(hostName, StringComparison.OrdinalIgnoreCase);
             }
             catch (Exception )
             {
@@ -420,9 +424,9 @@ namespace NetworkRepairCore
                 Utilities.Logger.WriteToLog("Repairing network connectivity.");
                 try
                 {
-                    // This uses the same substring host match as IsLocalMachine. If it throws, the
+                    // This uses the same host match as IsLocalMachine. If it throws, the
                     // flag keeps its earlier value from ExtractInfoFromChosenFile.
-                    m_isIpAddressLocal = Dns.GetHostName().Contains(HostName);
+                    m_isIpAddressLocal = Dns.GetHostName().Split('.')[0].Equals(HostName, StringComparison.OrdinalIgnoreCase);
                 }
                 catch (Exception )
                 {  }
@@ -651,7 +655,7 @@ namespace NetworkRepairCore
                                 // The first address in the list is used as is, and it may be an
                                 // IPv6 address.
                                 IPAddress = hostEntry.AddressList[0].ToString();
-                                m_isIpAddressLocal = Dns.GetHostName().Contains(HostName);
+                                m_isIpAddressLocal = Dns.GetHostName().Split('.')[0].Equals(HostName, StringComparison.OrdinalIgnoreCase);
                                 // Check if we could ping the result.
                                 if (!Utilities.Util.PingHost(HostName))
                                 {

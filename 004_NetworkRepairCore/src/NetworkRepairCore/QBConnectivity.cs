@@ -401,11 +401,13 @@ namespace NetworkRepairCore
 			sinfo.RedirectStandardOutput = true;
 			sinfo.UseShellExecute = false;
 			sinfo.CreateNoWindow = true;
-			Process p = new Process();
-			p.StartInfo = sinfo;
-			p.Start();
-			string op = p.StandardOutput.ReadToEnd();
-			Logger.WriteToLog(op);			
+			using (Process p = new Process())
+			{
+				p.StartInfo = sinfo;
+				p.Start();
+				string op = p.StandardOutput.ReadToEnd();
+				Logger.WriteToLog(op);
+			}
 		}
 
 		/// <summary>
@@ -3307,9 +3309,11 @@ namespace NetworkRepairCore
 		{
 			try
 			{
-				System.Net.Sockets.TcpClient tcpc = new System.Net.Sockets.TcpClient();
-				tcpc.Connect(hostName, portNum);
-				return true;
+				using (System.Net.Sockets.TcpClient tcpc = new System.Net.Sockets.TcpClient())
+				{
+					tcpc.Connect(hostName, portNum);
+					return true;
+				}
 			}
 			catch (Exception)
 			{

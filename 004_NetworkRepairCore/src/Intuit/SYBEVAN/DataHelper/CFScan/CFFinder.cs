@@ -153,9 +153,8 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
 	public cfReturnCodes FindFiles (String baseDirectory, String[] fileTypes, bool recurseSubFolders)
 	{
 
-	    // FindFiles returns GeneralFailure even after a successful scan, and InvalidDirectory only
-	    // for a missing, non-hidden directory. Callers cannot use this value to tell whether files
-	    // were found.
+	    // FindFiles returns Success for a scanned folder, InvalidDirectory for a missing one, and
+	    // GeneralFailure for a hidden one. The value does not tell whether files were found.
 	    cfReturnCodes rc;
 
 	    rc = cfReturnCodes.GeneralFailure;
@@ -169,6 +168,7 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
 	    if ((Path.GetPathRoot(baseDirectory) == baseDirectory ) ||
 	       (Directory.Exists(baseDirectory) && ((di.Attributes & FileAttributes.Hidden) != FileAttributes.Hidden)))
 	    {
+		rc = cfReturnCodes.Success;
 		this.OnFolderChange( baseDirectory );
 		foreach(string ext in fileTypes)
 		{
@@ -184,10 +184,9 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
 			fileList =  Directory.GetFiles(baseDirectory, searchString);
 			foreach (String fileName in fileList)
 			{
-			    // Only a newly created descriptor is recorded, because the single-argument
-			    // CreateNdFile returns Success on no path. In practice _ndFileList therefore stays
-			    // empty, while _qbFileList receives every match. A descriptor that cannot be
-			    // read or written is logged, and the file still gets its permissions.
+			    // Only a newly created descriptor is recorded in _ndFileList, while _qbFileList
+			    // receives every match. A descriptor that cannot be read or written is logged,
+			    // and the file still gets its permissions.
 			    try
 			    {
 				if (cfReturnCodes.Success == this.CreateNdFile (fileName))
@@ -254,7 +253,7 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
 		    }
 		}
 	    }
-	    else if ((di.Attributes & FileAttributes.Hidden) != FileAttributes.Hidden)
+	    else if (!di.Exists || (di.Attributes & FileAttributes.Hidden) != FileAttributes.Hidden)
 	    {
 		rc = cfReturnCodes.InvalidDirectory;
 	    }
@@ -310,12 +309,11 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
 	    // The lower-case ".nd" is joined with the company file name here. Windows treats it the
 	    // same as kNDFileExt.
 	    NdFileName = theCompanyFileName + ".nd";
-	    // The codes here do not follow the enum docs. A new file yields NdFileHasProblem and an
-	    // existing one NdAlreadyExists, and the result of CreateNewNDFile is dropped.
+	    // A new file yields the result of CreateNewNDFile (Success once written) and an existing
+	    // one NdAlreadyExists.
 	    if (false == File.Exists (NdFileName))
 	    {
-		CreateNewNDFile (NdFileName, theCompanyFileName);
-		ret = cfReturnCodes.NdFileHasProblem;
+		ret = CreateNewNDFile (NdFileName, theCompanyFileName);
 	    }
 	    else
 	    {
@@ -325,7 +323,7 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
 	    return (ret);
 	}
 	/// <summary>
-	/// Unlike the overload above, this one returns the real outcome of CreateNewNDFile. With
+	/// Like the overload above, this one returns the real outcome of CreateNewNDFile. With
 	/// notification set, it returns NdFileHasProblem when the stored FilePath names a different
 	/// file.
 	/// </summary>
@@ -409,9 +407,8 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
 			String[] tagValuePair;
 				
 				char[] charSeparator = new char[] {'='};
-			// Only the first two parts are checked. A value containing '=' is compared with its
-			// text before the first '=' only.
-			tagValuePair = theAry.Split(charSeparator);
+			// The line is split at its first '=' only, so a value containing '=' is kept whole.
+			tagValuePair = theAry.Split(charSeparator, 2);
 			if (tagValuePair.Length > 1)
 			{
 			    /// See if the tag that we found was the "FilePath=" tag
