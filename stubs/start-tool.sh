@@ -3,7 +3,7 @@
 # support server stand-in on 127.0.0.1, under Xvfb when there is no display. Arguments go to seed-install.sh.
 set -euo pipefail
 cd "$(dirname "$0")/.."
-dotnet build 005_DBRepairTool/DBRepairTool.csproj -nologo -v q > /dev/null
+dotnet build DBRepairTool/DBRepairTool.csproj -nologo -v q > /dev/null
 dotnet build stubs/SupportServer/SupportServer.csproj -nologo -v q > /dev/null
 bash stubs/seed-install.sh "$@"
 port="${SUPPORT_PORT:-8088}"
@@ -16,7 +16,7 @@ export CYNORIX_TRACKING_URL="http://127.0.0.1:$port/CYNORIXUploadDataToQuickbase
 export MONO_IOMAP=all APPDATA="${APPDATA:-$HOME/AppData/Roaming}"
 mkdir -p "$APPDATA"
 if [ -n "${DISPLAY:-}" ]; then
-    mono 005_DBRepairTool/bin/Debug/net48/DBRepairTool.exe
+    mono DBRepairTool/bin/Debug/net48/DBRepairTool.exe
 else
-    xvfb-run -a mono 005_DBRepairTool/bin/Debug/net48/DBRepairTool.exe
+    xvfb-run -a mono DBRepairTool/bin/Debug/net48/DBRepairTool.exe
 fi
