@@ -35,12 +35,10 @@ namespace TorvaNix
         /// Encodes the UTF-8 bytes of the text as Base64, so any characters survive and every
         /// stored line is a single Base64 string.
         /// </summary>
-        private String GetBase64EncodedString(String asciiString)
+        private String GetBase64EncodedString(String text)
         {
-            byte[] byteArray = new byte[asciiString.Length];
-            byteArray = System.Text.Encoding.UTF8.GetBytes(asciiString);//basically unicode 
-            String base64String = System.Convert.ToBase64String(byteArray);
-            return base64String;
+            byte[] byteArray = System.Text.Encoding.UTF8.GetBytes(text);//basically unicode 
+            return System.Convert.ToBase64String(byteArray);
         }
 
         /// <summary>
@@ -50,9 +48,7 @@ namespace TorvaNix
         private String GetDecodedStringFromBase64EncodedString(String base64EncodedString)
         {
             byte[] base64DecodedByteArray = Convert.FromBase64String(base64EncodedString);
-            String returnString = System.Text.Encoding.UTF8.GetString(base64DecodedByteArray);
-
-            return returnString;
+            return System.Text.Encoding.UTF8.GetString(base64DecodedByteArray);
         }
         
 
@@ -63,7 +59,6 @@ namespace TorvaNix
         public Boolean ReadData()
         {
             String line;
-            Char[] charArray;
             String[] lineArray;
             FileInfo fInfo;
 
@@ -83,8 +78,7 @@ namespace TorvaNix
                                 line = GetDecodedStringFromBase64EncodedString(line);
                             }
 
-                            charArray = new Char[] { m_separator };
-                            lineArray = line.Split(charArray);
+                            lineArray = line.Split(m_separator);
                             // A line belongs to this file only when its first field equals the
                             // whole file name. A line with fewer than ten fields throws here or
                             // below, and the catch then returns false.
