@@ -415,12 +415,10 @@ namespace DBRepairCore
         public String DiagnoseFileProblem(String companyFile)
         {
             //make a function call to the diagnose method.
-            String logMsg = "Starting the diagnose for file : " + companyFile;
-            Utilities.Logger.WriteToFileInfo(logMsg);
+            Utilities.Logger.WriteToFileInfo("Starting the diagnose for file : " + companyFile);
             // m_delegate is passed so native log messages are routed into the application log.
             int diagnoseReturn = DiagnoseProblem(m_delegate, companyFile);
-            string status = "Diagnose Completed for file : " + companyFile;
-            Utilities.Logger.WriteToFileInfo(status);
+            Utilities.Logger.WriteToFileInfo("Diagnose Completed for file : " + companyFile);
             // A non-zero native return means success here; zero maps to FAILURE.
             if (diagnoseReturn != 0)
             {
@@ -429,13 +427,11 @@ namespace DBRepairCore
             return FAILURE;
         }
 
-        public int ValidateUserIdPwd(StatusUpdater m_statusUpdateDelegate, String companyFile, String userName, String password)
+        public int ValidateUserIdPwd(StatusUpdater statusUpdateDelegate, String companyFile, String userName, String password)
         {
-            String logMsg = "Starting the diagnose for file : " + companyFile;
-            Utilities.Logger.WriteToLog(logMsg);
+            Utilities.Logger.WriteToLog("Starting the diagnose for file : " + companyFile);
             // The native return code is passed through unchanged for the caller to interpret.
-            int ret = ValidateUserIdPassword(m_statusUpdateDelegate, m_delegate, companyFile, userName, password);
-            return ret;
+            return ValidateUserIdPassword(statusUpdateDelegate, m_delegate, companyFile, userName, password);
         }
 
         public Boolean IsFileFixable()
@@ -447,8 +443,7 @@ namespace DBRepairCore
             Boolean force6130fix = false;
             // The first argument selects a login-only repair; the forced fix is never requested
             // here.
-            int status = RepairDatabaseFile(true,force6130fix);
-            return status;
+            return RepairDatabaseFile(true,force6130fix);
         }
 
         public String RepairCompanyFile(Boolean force6130fix)
