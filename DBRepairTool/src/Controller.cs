@@ -2164,13 +2164,12 @@ namespace DBRepairTool
         {
             string errString = string.Empty;
             FileInfo fi = new FileInfo(CompanyFileFullPath);
-            double mb = 1024;
-            double gb = mb * mb;
-            double tb = mb * gb;
-            // The variable names are misleading: "mb" is 1024, "gb" is 1048576 and "tb" is
-            // 1073741824. The upper limit is therefore 2 GiB, and the lower limit, 5 × 1024 bytes,
-            // is 5 KiB, which matches the log text.
-            if (fi.Length > 2 * tb)
+            double kb = 1024;
+            double mb = kb * kb;
+            double gb = kb * mb;
+            // The upper limit is 2 GiB, and the lower limit, 5 × 1024 bytes, is 5 KiB, which
+            // matches the log text.
+            if (fi.Length > 2 * gb)
             {
                 Logger.WriteToFileInfo("File size " + fi.Length + " > 2GB. Upload will not start.");
                 GoToScreen(Screen.Upload);
@@ -2180,7 +2179,7 @@ namespace DBRepairTool
                 m_tracker.UploadIncompleteReason = "File >2GB";
                 return false;
             }
-            else if (fi.Length < 5 * mb)
+            else if (fi.Length < 5 * kb)
             {
                 Logger.WriteToFileInfo("File size " + fi.Length + " < 5KB. Upload will not start.");
                 GoToScreen(Screen.Upload);
