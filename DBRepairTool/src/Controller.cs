@@ -853,14 +853,14 @@ namespace DBRepairTool
 
         private void DoSendFeedback()
         {
-            Feedback fr = new Feedback();
-            fr.Show();
+            Feedback feedbackForm = new Feedback();
+            feedbackForm.Show();
         }
 
         private void DoUploadLog()
         {
-            Feedback fr = new Feedback();
-            fr.Show();
+            Feedback feedbackForm = new Feedback();
+            feedbackForm.Show();
         }
 
         private void DoOpenSupportSite()
@@ -894,7 +894,7 @@ namespace DBRepairTool
 
         public UpdateStatus m_DelegateUpdateStatus;
 
-        public delegate void UpdateStatus(string s, int i);
+        public delegate void UpdateStatus(string message, int progress);
 
         private void DoUploadFile()
         {
@@ -1063,10 +1063,10 @@ namespace DBRepairTool
         public static UpdateTrackingDelegate delegate4Tracking;
         public delegate void UpdateTrackingDelegate();
         public static bool bTrackingUpdated = false;
-        public void CallbackFunct(IAsyncResult t)
+        public void CallbackFunct(IAsyncResult result)
         {
             // delegate4Tracking is static, so it holds only the most recent close request.
-            delegate4Tracking.EndInvoke(t);
+            delegate4Tracking.EndInvoke(result);
             Application.UseWaitCursor = false;
             Application.Exit();
         }
@@ -1187,8 +1187,8 @@ namespace DBRepairTool
         {
             // Any publications found send the user to the data-sync failure screen, whatever the
             // error text.
-            int val = m_DBCore.GetPublications();
-            if (val > 0)
+            int publicationCount = m_DBCore.GetPublications();
+            if (publicationCount > 0)
             {
                 GoToScreen(Screen.MissingListFixFailDataSyncErr);
             }
@@ -1278,13 +1278,13 @@ namespace DBRepairTool
                     else
                     {
                         Logger.WriteToLog("Issue not repaired");
-                        string tres = m_DBCore.GetResultForTracking();
-                        if (tres.Contains("Duplicate Name IDs"))
+                        string trackingResult = m_DBCore.GetResultForTracking();
+                        if (trackingResult.Contains("Duplicate Name IDs"))
                         {
                             resMissingNames = "";
                             resMissingDiagNames = "";
                             m_DBCore.GetFileDiagnosticStatus(CompanyFileFullPath, ref resMissingNames, ref resMissingDiagNames);
-                            ShowMissingNameListFixScreens(tres, resMissingNames, resMissingDiagNames);
+                            ShowMissingNameListFixScreens(trackingResult, resMissingNames, resMissingDiagNames);
                         }
                         else
                         {
@@ -1505,24 +1505,24 @@ namespace DBRepairTool
         {
             Hashtable serverList = m_NWCore.GetServerList();
             bool bServerStopped = false;
-            string serverDriver;
+            string serviceName;
             int serverNameIndex;
             string serverName;
             ServiceController myServiceController;
 
 
             //Check if services are started
-            foreach (DictionaryEntry h in serverList)
+            foreach (DictionaryEntry server in serverList)
             {
                 try
                 {
                     // The service name is built from the key. For example, a key of 23 gives
                     // "QuickBooksDB23". The display name is the part of the value after the last
                     // backslash, or the whole value when there is no backslash.
-                    serverDriver = string.Format(DB_SERVICE_NAME, h.Key);
-                    myServiceController = SvcMgr.GetServiceControlObject(serverDriver);
-                    serverNameIndex = h.Value.ToString().LastIndexOf("\\");
-                    serverName = h.Value.ToString().Substring(serverNameIndex + 1, h.Value.ToString().Length - serverNameIndex - 1);
+                    serviceName = string.Format(DB_SERVICE_NAME, server.Key);
+                    myServiceController = SvcMgr.GetServiceControlObject(serviceName);
+                    serverNameIndex = server.Value.ToString().LastIndexOf("\\");
+                    serverName = server.Value.ToString().Substring(serverNameIndex + 1, server.Value.ToString().Length - serverNameIndex - 1);
 
                     if (SvcMgr.isRunning(myServiceController))
                     {
@@ -1730,7 +1730,7 @@ namespace DBRepairTool
         
         public string GetThirdPartyFirewallStatus()
         {
-            string strFib = string.Empty;
+            string firewalls = string.Empty;
             try
             {
                 if (NetworkCheckStatus.ThirdPartyFirewall == null)
@@ -1740,13 +1740,13 @@ namespace DBRepairTool
                 // This sorts the status object's own array in place, so the order stays changed
                 // for any other reader.
                 Array.Sort(NetworkCheckStatus.ThirdPartyFirewall);
-                strFib = string.Join(" ,", NetworkCheckStatus.ThirdPartyFirewall);
+                firewalls = string.Join(" ,", NetworkCheckStatus.ThirdPartyFirewall);
             }
             catch (Exception ex)
             {
                 Logger.WriteToLog("Exception in GetThirdPartyFirewallStatus : " + ex.Message);
             }
-            return strFib;
+            return firewalls;
 
         }
 
@@ -1980,7 +1980,7 @@ namespace DBRepairTool
             return retVal;
         }
 
-        private void DoFileUpload(object fileInfo)
+        private void DoFileUpload(object state)
         {
             m_ftu = new FileTransferUpload();
             string guid = Guid.NewGuid().ToString();
@@ -2142,22 +2142,22 @@ namespace DBRepairTool
 
         private string GetCaseIDMessage()
         {
-            string rv = string.Empty;
+            string message = string.Empty;
             if (m_caseId.Length > 0)
             {
-                rv = AFTER_UPLOAD_SUCCESS1;
+                message = AFTER_UPLOAD_SUCCESS1;
                 // The case ID is followed by ".$" in the message text.
-                rv += m_caseId + ".$";
-                rv += AFTER_UPLOAD_SUCCESS2;
-                rv += m_custData.EmailID;
-                rv += AFTER_UPLOAD_SUCCESS3;
+                message += m_caseId + ".$";
+                message += AFTER_UPLOAD_SUCCESS2;
+                message += m_custData.EmailID;
+                message += AFTER_UPLOAD_SUCCESS3;
                 Logger.WriteToLog("CaseID: " + m_caseId);
             }
             else
             {
                 Logger.WriteToFileInfo("Error: No case ID generated after a successful upload.");
             }
-            return rv;
+            return message;
         }
 
         private bool DoPreUploadCheck()
@@ -2321,14 +2321,14 @@ namespace DBRepairTool
             { }
         }
 
-        private void stopProcess(string File)
+        private void stopProcess(string processName)
         {
-            Process[] myProcess = Process.GetProcesses();
-            for (int i = 0; i <= myProcess.GetUpperBound(0); i++)
+            Process[] processes = Process.GetProcesses();
+            for (int i = 0; i <= processes.GetUpperBound(0); i++)
             {
-                if (myProcess[i].ProcessName == File)
+                if (processes[i].ProcessName == processName)
                 {
-                    myProcess[i].Kill();
+                    processes[i].Kill();
                 }
             }
         } 
