@@ -180,13 +180,11 @@ namespace DBRepairTool
 
                 UPLOAD_LOG = Environment.GetEnvironmentVariable("APPDATA") + @"\CYNORIXUpload.log";
 
-                string fullExeName = Assembly.GetExecutingAssembly().Location;
-                FileInfo fiinfo = new FileInfo(fullExeName);
-                string fileFullPath = fiinfo.Directory.FullName;
-                INI_FILE_NAME = fileFullPath + @"\QBDBDiagnosticTool.ini";
+                string exeFolder = new FileInfo(Assembly.GetExecutingAssembly().Location).Directory.FullName;
+                INI_FILE_NAME = exeFolder + @"\QBDBDiagnosticTool.ini";
                 INI_TEMP = Application.StartupPath + @"\Temp.txt";
                 CONFIG_INI_FILE = Application.StartupPath + @"\Config.ini";
-                NETWORKDIAG_INIFILE = fileFullPath + @"\QBConnTool.ini";
+                NETWORKDIAG_INIFILE = exeFolder + @"\QBConnTool.ini";
 
                 // Both files are created empty so that later reads and saves find them present.
                 if (!File.Exists(INI_FILE))
@@ -1004,7 +1002,6 @@ namespace DBRepairTool
                     m_tracker.SelfService = 0;
                 }
                 m_tracker.UploadClicked = 1;
-                string status = string.Empty;
                 GoToScreen(Screen.Upload);
                 ThreadPool.QueueUserWorkItem(new WaitCallback(DoFileUpload));
             }
@@ -1957,8 +1954,7 @@ namespace DBRepairTool
             bool retVal = true;
             if (Util.FileIsInUse(CompanyFileFullPath))
             {
-                string strMesg = m_strings.GetString("FILE_IN_USE");
-                UpdateProgress(strMesg);
+                UpdateProgress(m_strings.GetString("FILE_IN_USE"));
                 retVal = false;
             }
             else if (m_adr != null)
@@ -2264,8 +2260,7 @@ namespace DBRepairTool
 
         private void GetFileMetaData()
         {
-            string filename = CompanyFileFullPath;
-            FileInfo fi = new FileInfo(filename);
+            FileInfo fi = new FileInfo(CompanyFileFullPath);
 
             // Size and name are left unchanged when the file is missing. The GUID and database
             // version are read only after a good login, because the core needs an open session.
