@@ -2298,20 +2298,18 @@ namespace DBRepairTool
                     if (m_controller.CurrentScreen == Screen.FixFailedWithADR)
                     {
                         ADRTimeStamp2Label.Text = e.Message;
-                        DateTime timestamp = new DateTime();
                         // e.Message must match "MM/dd/yyyy h:mm tt" exactly: two-digit month and
                         // day, four-digit year, hour without a leading zero, and an AM/PM
                         // designator. The null provider means the current culture's designators
                         // are used. ParseExact throws FormatException for any other layout, and
                         // nothing in this handler catches it.
-                        timestamp = DateTime.ParseExact(e.Message, "MM/dd/yyyy h:mm tt", null);
+                        DateTime timestamp = DateTime.ParseExact(e.Message, "MM/dd/yyyy h:mm tt", null);
                         ADRTimeDuration2Label.Text = ToRelativeString(timestamp);
                     }
                     else if (m_controller.CurrentScreen == Screen.FixFailedWithADRAndUpload)
                     {
                         ADRTimeStampLabel.Text = e.Message;
-                        DateTime timestamp = new DateTime();
-                        timestamp = DateTime.ParseExact(e.Message, "MM/dd/yyyy h:mm tt", null);
+                        DateTime timestamp = DateTime.ParseExact(e.Message, "MM/dd/yyyy h:mm tt", null);
                         ADRTimeDurationLabel.Text = ToRelativeString(timestamp);
                     }
                     break;
@@ -2376,7 +2374,7 @@ namespace DBRepairTool
                 ADRTimeStampLabel.Location = new System.Drawing.Point(328, 66);
                 return String.Format(unitString, ts.Seconds, ts.Seconds == 1 ? "Second" : "Seconds");
             }
-            return String.Format(" ");
+            return " ";
         }
 
         /// <summary>
@@ -2914,8 +2912,7 @@ namespace DBRepairTool
                 }
                 if (this.m_controller.NetworkCheckStatus.PortsStatus != null)
                 {
-                    string[] i = this.m_controller.NetworkCheckStatus.PortsStatus;
-                    foreach (string s in i)
+                    foreach (string s in this.m_controller.NetworkCheckStatus.PortsStatus)
                     {
                         m_NetworkResultDispParams.Add("* " + s);
                     }
@@ -3118,10 +3115,9 @@ namespace DBRepairTool
             // position of 250, so the window does not grow.
             if (!m_controller.m_bOptionFileAndNetwork)
             {
-                Point p = NetworkResultDetail.Location;
-                int i = p.Y;
-                i += NetworkResultDetail.Height + 50;
-                NetworkResultPanel.Size = new Size(570, i);
+                int panelHeight = NetworkResultDetail.Location.Y;
+                panelHeight += NetworkResultDetail.Height + 50;
+                NetworkResultPanel.Size = new Size(570, panelHeight);
                 NetworkResultPanel.Location = new Point(0, 0);
                 m_resizeHeight = this.NetworkResultPanel.Height - this.BottomPanel.Location.Y;
             }
@@ -3585,8 +3581,7 @@ namespace DBRepairTool
                     this.OpenCompanyFileDialog.InitialDirectory =
                         Directory.GetCurrentDirectory();
                 }
-                DialogResult d = this.OpenCompanyFileDialog.ShowDialog();
-                if (d.Equals(DialogResult.OK))
+                if (this.OpenCompanyFileDialog.ShowDialog() == DialogResult.OK)
                 {
                     this.CompanyFileComboBox.Text = this.OpenCompanyFileDialog.FileName;
                 }
@@ -3723,10 +3718,9 @@ namespace DBRepairTool
                 Logger.WriteToLog("Cannot open QB registry");
                 return;
             }
-            string[] qbKeys = subKey.GetValueNames();
-            foreach (string str in qbKeys)
+            foreach (string valueName in subKey.GetValueNames())
             {
-                string qbMappedPath = subKey.GetValue(str, null) as string;
+                string qbMappedPath = subKey.GetValue(valueName, null) as string;
                 if (qbMappedPath != null)
                 {
                     // Each value holds a path followed by '|' and more data; only the text before
