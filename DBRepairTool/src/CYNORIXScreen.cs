@@ -2196,11 +2196,11 @@ namespace DBRepairTool
         /// once for each BeginInvoke to collect the call's result and release its resources. An
         /// exception thrown by UpdateTrackingData resurfaces here.
         /// </summary>
-        public void Callback(IAsyncResult t)
+        public void Callback(IAsyncResult result)
         {
 
 
-            inv.EndInvoke(t);
+            m_trackingCall.EndInvoke(result);
             if (!m_controller.m_bNDTResultOnly)
             {
                 Utilities.Logger.WriteToLog(" File and network result");
@@ -2240,8 +2240,8 @@ namespace DBRepairTool
             {
                 Logger.WriteToLog("Before calling trackingService event");
 
-                inv = new UpdateTrackingDelegate(m_controller.m_tracker.UpdateTrackingData);
-                inv.BeginInvoke(new AsyncCallback(Callback), null);
+                m_trackingCall = new UpdateTrackingDelegate(m_controller.m_tracker.UpdateTrackingData);
+                m_trackingCall.BeginInvoke(new AsyncCallback(Callback), null);
 
             }
             else
@@ -2254,11 +2254,11 @@ namespace DBRepairTool
         }
 
         /// <summary>
-        /// inv is static, so every CYNORIXScreen instance shares it. Each tracking run overwrites it,
+        /// m_trackingCall is static, so every CYNORIXScreen instance shares it. Each tracking run overwrites it,
         /// and Callback ends whatever call it holds at that moment.
         /// </summary>
         public delegate void UpdateTrackingDelegate();
-        public static UpdateTrackingDelegate inv;
+        public static UpdateTrackingDelegate m_trackingCall;
 
         private void m_controller_CloseAppEvent()
         {
