@@ -836,13 +836,13 @@ namespace NetworkRepairCore
             // The return value is ignored. On failure the paths stay "", and DirectoryInfo("")
             // throws, which each catch absorbs.
             GetLogFileLoc(m_ProductVersion, out AppLogsPath, out CommonLogsPath);
-			foreach (string str in m_CommonLogsList)
+			foreach (string pattern in m_CommonLogsList)
 			{
 				try
 				{
 					DirectoryInfo di = new DirectoryInfo(CommonLogsPath);
-					FileInfo[] rgFiles1 = di.GetFiles(str);
-					foreach (FileInfo fi in rgFiles1)
+					FileInfo[] logFiles = di.GetFiles(pattern);
+					foreach (FileInfo fi in logFiles)
 					{
 						logFilesList += fi.FullName;
 						logFilesList += ";";
@@ -855,13 +855,13 @@ namespace NetworkRepairCore
 				}
 			}
 
-			foreach (string str in m_AppLogsList)
+			foreach (string pattern in m_AppLogsList)
 			{
 				try
 				{
 					DirectoryInfo di = new DirectoryInfo(AppLogsPath);
-					FileInfo[] rgFiles1 = di.GetFiles(str);
-					foreach (FileInfo fi in rgFiles1)
+					FileInfo[] logFiles = di.GetFiles(pattern);
+					foreach (FileInfo fi in logFiles)
 					{
 						logFilesList += fi.FullName;
 						logFilesList += ";";
@@ -1367,7 +1367,7 @@ namespace NetworkRepairCore
 		{
 			Logger.WriteToLog("Entered IsUNCPathLocal method. Parameter: CompanyFile Path =" + companyFilePath);
 
-			IPAddress[] addrList1, addrList2;
+			IPAddress[] hostAddresses, localAddresses;
 			bool isLocalIP = false;
             string unc;
 			string[] IpOrMachineName;			
@@ -1388,19 +1388,19 @@ namespace NetworkRepairCore
 				{
 					ipHostEntries = Dns.GetHostEntry(IpOrMachineName[0]);
 				}
-				addrList1 = ipHostEntries.AddressList;
-				addrList2 = Dns.GetHostAddresses(Dns.GetHostName());
-				foreach (IPAddress addr1 in addrList1)
+				hostAddresses = ipHostEntries.AddressList;
+				localAddresses = Dns.GetHostAddresses(Dns.GetHostName());
+				foreach (IPAddress hostAddress in hostAddresses)
 				{
-					if (IPAddress.IsLoopback(addr1))
+					if (IPAddress.IsLoopback(hostAddress))
 					{
 						Logger.WriteToLog("UNC path is Local!");
 						isLocalIP = true;
 						break;
 					}
-					foreach (IPAddress addr2 in addrList2)
+					foreach (IPAddress localAddress in localAddresses)
 					{
-						if (addr1.Equals(addr2))
+						if (hostAddress.Equals(localAddress))
 						{
 							Logger.WriteToFileInfo("IP Address is Local");
 							isLocalIP = true;
@@ -1450,10 +1450,10 @@ namespace NetworkRepairCore
                     Prepare = "select * from Win32_Share where Type=0 and Name=" + shareName;
                     Logger.WriteToLog("Select Query fired is: " + Prepare);
                     ObjectQuery oq = new ObjectQuery(Prepare);
-					ManagementObjectSearcher query2 = new ManagementObjectSearcher(oq);
-					ManagementObjectCollection queryCollection2 = query2.Get();
+					ManagementObjectSearcher searcher = new ManagementObjectSearcher(oq);
+					ManagementObjectCollection shares = searcher.Get();
 					// Share names are unique, so the first result is used.
-					foreach (ManagementObject mo in queryCollection2)
+					foreach (ManagementObject mo in shares)
 					{
 						string fullNameShare = "";
 						DirectoryInfo di = new DirectoryInfo(mo["Path"] as string);
@@ -1541,10 +1541,10 @@ namespace NetworkRepairCore
 			Logger.WriteToLog("Entering GetDBinHosting Mode Method. Parameter: QBProductVersion = " + QBProductVersion);
 			try
 			{
-				RegistryKey key1 = Registry.LocalMachine.OpenSubKey(@"Software\Intuit\DbMgr\" + QBProductVersion);
-				if (key1 != null)
+				RegistryKey dbMgrKey = Registry.LocalMachine.OpenSubKey(@"Software\Intuit\DbMgr\" + QBProductVersion);
+				if (dbMgrKey != null)
 				{
-					string strHostingMode = (string)key1.GetValue("HostingMode");
+					string strHostingMode = (string)dbMgrKey.GetValue("HostingMode");
 					if (strHostingMode == null)
 					{
 						strHostingMode = "";
@@ -1583,22 +1583,22 @@ namespace NetworkRepairCore
 			StringBuilder szPath = new StringBuilder(260);
 			try
 			{
-				RegistryKey commonFilesKey1 = Registry.LocalMachine.OpenSubKey(@"Software\Intuit\QuickBooksCommon\");
+				RegistryKey commonFilesKey = Registry.LocalMachine.OpenSubKey(@"Software\Intuit\QuickBooksCommon\");
 
-				if (commonFilesKey1 != null)
+				if (commonFilesKey != null)
 				{
-					string szFilePath1 = (string)commonFilesKey1.GetValue("CommonFilesPath");
-					if (szFilePath1 != null)
-						szFilePath1 = szFilePath1.Trim();
-					if (szFilePath1 != null && szFilePath1.Length > 0)
+					string commonFilesPath = (string)commonFilesKey.GetValue("CommonFilesPath");
+					if (commonFilesPath != null)
+						commonFilesPath = commonFilesPath.Trim();
+					if (commonFilesPath != null && commonFilesPath.Length > 0)
 					{
 						// Checking for the trailing slash keeps a single separator whether or not
 						// the registry value ends with one.
-						if (szFilePath1[szFilePath1.Length - 1] == '\\')
-							szFilePath1 = szFilePath1 + @"QBCFMonitorService.exe";
+						if (commonFilesPath[commonFilesPath.Length - 1] == '\\')
+							commonFilesPath = commonFilesPath + @"QBCFMonitorService.exe";
 						else
-							szFilePath1 = szFilePath1 + @"\QBCFMonitorService.exe";
-						commonFolderPath = szFilePath1;
+							commonFilesPath = commonFilesPath + @"\QBCFMonitorService.exe";
+						commonFolderPath = commonFilesPath;
                         Logger.WriteToLog("Common folder path extracted is: " + commonFolderPath);
 					}
 				}
@@ -1657,9 +1657,9 @@ namespace NetworkRepairCore
 			return 0;
 		}
 
-        public bool IsReverseIPAddrsMatching(IPHostEntry hostInfo2, IPAddress ip)
+        public bool IsReverseIPAddrsMatching(IPHostEntry hostInfo, IPAddress ip)
         {
-            foreach (IPAddress ipadd in hostInfo2.AddressList)
+            foreach (IPAddress ipadd in hostInfo.AddressList)
             {
                 if (ipadd.ToString().Equals(ip.ToString()))
                 {
@@ -1677,23 +1677,23 @@ namespace NetworkRepairCore
                 IPHostEntry HostInfo = Dns.GetHostEntry(machineName);
                 if (HostInfo != null)
                 {                    					
-                    foreach (IPAddress i in HostInfo.AddressList)
+                    foreach (IPAddress address in HostInfo.AddressList)
                     {
                         string ipAddress = "";
-                        ipAddress = i.ToString();
+                        ipAddress = address.ToString();
                         if (HostInfo.AddressList.Length == 1 && ipAddress == LOCALHOST_IP)
                         {
                             Logger.WriteToLog("Reverse lookup is local machine itself...");
                             return true;                            
                         }
 
-                        IPHostEntry HostInfo2 = Dns.GetHostEntry(i);
-                        Logger.WriteToLog("Doing reverse lookup for source IP address : " + i.ToString() + " Host Info for Source IP " + HostInfo2.HostName);                        
-                        if (HostInfo2 != null)
+                        IPHostEntry reverseHostInfo = Dns.GetHostEntry(address);
+                        Logger.WriteToLog("Doing reverse lookup for source IP address : " + address.ToString() + " Host Info for Source IP " + reverseHostInfo.HostName);                        
+                        if (reverseHostInfo != null)
                         {
-                            if (HostInfo2.HostName.ToUpper().StartsWith(machineName.ToUpper()) || IsReverseIPAddrsMatching(HostInfo2, i))
+                            if (reverseHostInfo.HostName.ToUpper().StartsWith(machineName.ToUpper()) || IsReverseIPAddrsMatching(reverseHostInfo, address))
                             {
-                                Logger.WriteToFileInfo("Reverse Lookup is succeeded with values of machineName " + HostInfo2.HostName);
+                                Logger.WriteToFileInfo("Reverse Lookup is succeeded with values of machineName " + reverseHostInfo.HostName);
                                 return true;
                             }
                         }
@@ -2030,15 +2030,15 @@ namespace NetworkRepairCore
 				int val = int.Parse(bits);
 				// ProductState packs status bytes into one integer. Bits 16–23 hold the
 				// product-type flag and bits 8–15 hold the state. For example, 266240 = 0x41000
-				// gives one = 4 (Antivirus) and two = 0x10 = 16 (active).
-				int one = (val & 0x00ff0000) >> 16;
-				int two = (val & 0x0000ff00) >> 8;
+				// gives productType = 4 (Antivirus) and productState = 0x10 = 16 (active).
+				int productType = (val & 0x00ff0000) >> 16;
+				int productState = (val & 0x0000ff00) >> 8;
 				r += " ";
-				r += GetProdStateFirstByteInfo(one);
+				r += GetProdStateFirstByteInfo(productType);
 				// PROD_STATUS_FLAG_ACTIVE has the same value (16) as
 				// PROD_STATUS_FLAG_INETSETTINGS. They do not clash because this one is compared
 				// only against the second byte.
-				if (two == PROD_STATUS_FLAG_ACTIVE)
+				if (productState == PROD_STATUS_FLAG_ACTIVE)
 				{
 					r += AV_ACTIVE;
 					bActive = true;
@@ -2049,8 +2049,8 @@ namespace NetworkRepairCore
 				// Before Vista the older SecurityCenter namespace exposes onAccessScanningEnabled
 				// instead of ProductState. The text is compared case-insensitively because it
 				// comes back as "True" or "False".
-				string str = mo["onAccessScanningEnabled"].ToString();
-				if (str.Equals("true", StringComparison.OrdinalIgnoreCase))
+				string scanningEnabled = mo["onAccessScanningEnabled"].ToString();
+				if (scanningEnabled.Equals("true", StringComparison.OrdinalIgnoreCase))
 				{
 					r += AV_ACTIVE;
 					bActive = true;
@@ -2065,18 +2065,18 @@ namespace NetworkRepairCore
 			string fwNames = "";
 			// SecurityCenter2 replaced SecurityCenter from Vista onward, so the namespace is
 			// chosen by OS major version.
-			string tp = @"\\" + Environment.MachineName + @"\root\SecurityCenter";
-			string tp1 = @"\\" + Environment.MachineName + @"\root\SecurityCenter2";
+			string securityCenterPath = @"\\" + Environment.MachineName + @"\root\SecurityCenter";
+			string securityCenter2Path = @"\\" + Environment.MachineName + @"\root\SecurityCenter2";
 			if (IsOSVista())
 			{
-				tp = tp1;
+				securityCenterPath = securityCenter2Path;
 			}
 
 			try
 			{
-				ManagementObjectSearcher searcher = new ManagementObjectSearcher(tp, "SELECT * FROM AntivirusProduct");
-				ManagementObjectCollection queryCollection1 = searcher.Get();
-				foreach (ManagementObject mo in queryCollection1)
+				ManagementObjectSearcher searcher = new ManagementObjectSearcher(securityCenterPath, "SELECT * FROM AntivirusProduct");
+				ManagementObjectCollection products = searcher.Get();
+				foreach (ManagementObject mo in products)
 				{
 					// A comma is added for every product after the first, even inactive ones, so
 					// the result can contain empty entries between commas.
@@ -2084,8 +2084,8 @@ namespace NetworkRepairCore
 						fwInfo += ",";
 					fwNames = fwNames + mo["DisplayName"].ToString() + "\n";
 					bool bActive = false;
-					string temp = GetAntiVirusProdInfo(mo, ref bActive);
-					fwInfo += (bActive ? temp : "");
+					string productInfo = GetAntiVirusProdInfo(mo, ref bActive);
+					fwInfo += (bActive ? productInfo : "");
 				}
 			}
 			catch(System.Exception e)
@@ -2109,9 +2109,9 @@ namespace NetworkRepairCore
 
 					if (localHostEntries != null)
 					{
-                        foreach (IPAddress ip1 in localHostEntries.AddressList)
+                        foreach (IPAddress ip in localHostEntries.AddressList)
 						{											
-                            ipAddresses = ipAddresses + ip1.ToString();
+                            ipAddresses = ipAddresses + ip.ToString();
 							ipAddresses = ipAddresses + "\n";
 						}												
 					}
@@ -2253,7 +2253,7 @@ namespace NetworkRepairCore
 		{
 			Logger.WriteToLog("Entered AddPort method: To add port exception in firewall.");
 			Logger.WriteToLog("AddPort Method parameters: PortNum =" + portNum + " Portname =" + portName + " Protocol =" + protocol);
-			string versionStr;
+			string portRange;
 			try
 			{
 				INetFwMgr fwMgr = GetFirewallManager();
@@ -2271,8 +2271,8 @@ namespace NetworkRepairCore
 				for (int i = 0; i < m_ProgApps.Count; i++)
 				{
 					QBFWException app = (QBFWException)m_ProgApps[i]; 
-					versionStr = GetPortRangeForApp(app.productVersion);
-					Logger.WriteToLog(versionStr);
+					portRange = GetPortRangeForApp(app.productVersion);
+					Logger.WriteToLog(portRange);
 
 					if (IsOSVista())
 					{
@@ -2295,10 +2295,10 @@ namespace NetworkRepairCore
 							
 								// Port restrictions are set only for product version 20 and above.
 								// Rules for older versions allow the protocol on any port.
-								if (m_ProductVersion > 19 && versionStr != null)
+								if (m_ProductVersion > 19 && portRange != null)
 								{
-									rule.LocalPorts = versionStr;
-									rule.RemotePorts = versionStr;
+									rule.LocalPorts = portRange;
+									rule.RemotePorts = portRange;
 								}
 								policy2.Rules.Add(rule);
 							
@@ -2316,10 +2316,10 @@ namespace NetworkRepairCore
 							rule.Name = portName;
 							rule.Profiles = enabledFirewallProfile;
 							
-								if (m_ProductVersion > 19 && versionStr != null)
+								if (m_ProductVersion > 19 && portRange != null)
 								{
-									rule.LocalPorts = versionStr;
-									rule.RemotePorts = versionStr;
+									rule.LocalPorts = portRange;
+									rule.RemotePorts = portRange;
 								}
 									
 								policy2.Rules.Add(rule);
@@ -2471,8 +2471,8 @@ namespace NetworkRepairCore
 			bool retVal = true;
 			try
 			{
-				Type typeFWOpenPort = Type.GetTypeFromProgID(PROGID_AUTHORIZED_APPLICATION);
-				INetFwAuthorizedApplication oApp = Activator.CreateInstance(typeFWOpenPort) as INetFwAuthorizedApplication;
+				Type typeAuthorizedApp = Type.GetTypeFromProgID(PROGID_AUTHORIZED_APPLICATION);
+				INetFwAuthorizedApplication oApp = Activator.CreateInstance(typeAuthorizedApp) as INetFwAuthorizedApplication;
 				INetFwMgr fwMgr = GetFirewallManager();
                 Logger.WriteToLog("Got the firewall manager");
 				INetFwProfile fwProfile = null;
@@ -2746,16 +2746,16 @@ namespace NetworkRepairCore
 			ArrayList openPorts = new ArrayList();
 			bool retVal = false;
 			INetFwOpenPorts ports = FWProfile.GloballyOpenPorts;
-			string str = "";
+			string openPortList = "";
 			foreach (INetFwOpenPort port in ports)
 			{
 				if (port.Enabled)
 				{
 					openPorts.Add(port.Port);
-					str = str + port.Port + ",";
+					openPortList = openPortList + port.Port + ",";
 				}
 			}
-            Logger.WriteToFileInfo(" Open Ports in the system are:" + str);
+            Logger.WriteToFileInfo(" Open Ports in the system are:" + openPortList);
 
 			bool portExceptionsDefined = true;
 			for (int i = 0; i < m_ProgApps.Count; i++)
@@ -2866,8 +2866,8 @@ namespace NetworkRepairCore
 					INetFwPolicy2 policy2;	
 					policy2 = (INetFwPolicy2)Activator.CreateInstance(Type.GetTypeFromProgID(PROGID_POLICY2));
 
-					bool tempbInb = false;
-					bool tempbOut = false;
+					bool inboundFound = false;
+					bool outboundFound = false;
 				
 					foreach(INetFwRule rule in policy2.Rules)
 					{
@@ -2876,19 +2876,19 @@ namespace NetworkRepairCore
 							if (rule.Direction == NET_FW_RULE_DIRECTION_.NET_FW_RULE_DIR_IN && rule.Enabled && app.exePath.ToUpper().Equals(rule.ApplicationName.ToUpper()))
 							{
 								app.IsInboundExceptionDefined = true;
-								tempbInb = true;
+								inboundFound = true;
                                 app.IsInboundPortRight = CheckForPortRules(rule, ref app, true);
 							}
 							else if (rule.Direction == NET_FW_RULE_DIRECTION_.NET_FW_RULE_DIR_OUT && rule.Enabled && app.exePath.ToUpper().Equals(rule.ApplicationName.ToUpper()))
 							{
 								app.IsOutboundExceptionDefined = true;
-								tempbOut = true;
+								outboundFound = true;
 								app.IsOutboundPortRight = CheckForPortRules(rule, ref app, false);
 							}
 
 							// Stops scanning once both directions are found. Only the first
 							// matching rule per direction is checked for ports.
-							if ((tempbInb == true) && (tempbOut ==true))
+							if ((inboundFound == true) && (outboundFound ==true))
 								break;
 						}					
 					}	
@@ -3285,10 +3285,10 @@ namespace NetworkRepairCore
 			string[] outPorts=null;
 
             // Same year formula as in GetExceptionsResultMessage: prodVersion 22 gives 2012.
-            int testYear = 2000 + (prodVersion - MAX_LOGS);			
+            int qbYear = 2000 + (prodVersion - MAX_LOGS);			
 			if (!IsPortOpened(HostName,m_DBPort))
 			{
-                strBlockedPorts = "Port number " + m_DBPort + "- 'QuickBooks Database Port Service' for QuickBooks " + testYear + " is closed on '" + HostName + "'.";
+                strBlockedPorts = "Port number " + m_DBPort + "- 'QuickBooks Database Port Service' for QuickBooks " + qbYear + " is closed on '" + HostName + "'.";
 				strBlockedPorts +=",";				
 			}
 			if (!IsPortOpened(HostName,m_PortFinderPort))
@@ -3621,32 +3621,32 @@ namespace NetworkRepairCore
 			exePath = "";
 			try
 			{
-				RegistryKey serverKey1 = Registry.LocalMachine.OpenSubKey(@"Software\Intuit\QuickBooks\" + version + ".0\\server");
-				if (serverKey1 != null)
+				RegistryKey serverKey = Registry.LocalMachine.OpenSubKey(@"Software\Intuit\QuickBooks\" + version + ".0\\server");
+				if (serverKey != null)
 				{
-					string szFilePath1 = (string)serverKey1.GetValue(flavor);
-					if (szFilePath1 != null)
-						szFilePath1 = szFilePath1.Trim();
-					if (szFilePath1 != null && szFilePath1.Length > 0)
+					string serverPath = (string)serverKey.GetValue(flavor);
+					if (serverPath != null)
+						serverPath = serverPath.Trim();
+					if (serverPath != null && serverPath.Length > 0)
 					{
 						// Drops one trailing slash so that "\qbw32.exe" can be appended without
 						// doubling it.
-						if (szFilePath1[szFilePath1.Length-1] == '\\')
+						if (serverPath[serverPath.Length-1] == '\\')
 						{
-							int iLastSlash = szFilePath1.LastIndexOf(@"\");
-							szFilePath1 = szFilePath1.Substring(0, iLastSlash);
+							int iLastSlash = serverPath.LastIndexOf(@"\");
+							serverPath = serverPath.Substring(0, iLastSlash);
 						}						
 						
-						string szFilePath2 = szFilePath1 + @"\qbw32.exe";
-						if (File.Exists(szFilePath2))
+						string qbw32Path = serverPath + @"\qbw32.exe";
+						if (File.Exists(qbw32Path))
 						{
-							exePath = szFilePath2;
+							exePath = qbw32Path;
                             Logger.WriteToLog("QB + Server only Install, Exepath is : " + exePath);
 							return true;
 						}
-						if (VerifyPathExists(szFilePath1, version))
+						if (VerifyPathExists(serverPath, version))
 						{
-							exePath = szFilePath1 + @"\";
+							exePath = serverPath + @"\";
                             Logger.WriteToLog("Server Only Path is : " + exePath);
                             Logger.WriteToLog("Server Only Installation in this machine for Version : " + version);
 							return true;
