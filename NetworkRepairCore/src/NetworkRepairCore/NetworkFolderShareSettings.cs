@@ -43,7 +43,7 @@ namespace NetworkRepairCore
                 inParams.SetPropertyValue("Path", folderPath);
                 // Type 0 asks Win32_Share.Create for a plain disk-drive share; MaximumAllowed,
                 // Password and Access are left null.
-                inParams.SetPropertyValue("Type", (Int32)0);
+                inParams.SetPropertyValue("Type", 0);
                 inParams.SetPropertyValue("MaximumAllowed", null);
                 inParams.SetPropertyValue("Password", null);
                 inParams.SetPropertyValue("Access", null);

@@ -417,8 +417,6 @@ namespace NetworkRepairCore
 		public bool StopService(string strServ)
 		{
 			Logger.WriteToLog("stopping " + strServ);
-			ServiceController mySvc;
-			mySvc = new ServiceController();
 			ServiceController theSvc = new ServiceController(strServ);
 			bool retVal = false;
             try
@@ -584,7 +582,7 @@ namespace NetworkRepairCore
 						appException.IsInboundExceptionDefined = false;
 						appException.IsOutboundExceptionDefined = false;
 						appException.productVersion = Convert.ToInt32(ProductVersion);
-						appException.exePath = Path + "\\" + (string)exceptionApp.exeName;
+						appException.exePath = Path + "\\" + exceptionApp.exeName;
 						appException.portRange = GetPortRangeForApp(appException.productVersion);
 						if (!m_AddedApps.ContainsKey(appException.exePath))
 						{
@@ -1125,8 +1123,6 @@ namespace NetworkRepairCore
             Logger.WriteToLog("Entered StartMonitorService method. No Parameters");
 			bool status = true;
 			string serviceName = "QBCFMonitorService";
-			ServiceController mySvc;
-			mySvc = new ServiceController();
 			ServiceController monSvc = new ServiceController(serviceName);
 			try
 			{
@@ -1180,8 +1176,6 @@ namespace NetworkRepairCore
 		{
             Logger.WriteToLog("Entered Stop Service method. No Parameters");
 			bool status = true;
-			ServiceController mySvc;
-			mySvc = new ServiceController();
 			ServiceController serv = new ServiceController(strSVCName);
 			try
 			{
@@ -1753,7 +1747,7 @@ namespace NetworkRepairCore
                 }
                 else
                 {
-                    fwProfile = fwMgr.LocalPolicy.GetProfileByType((NET_FW_PROFILE_TYPE_)(fwMgr.CurrentProfileType));
+                    fwProfile = fwMgr.LocalPolicy.GetProfileByType(fwMgr.CurrentProfileType);
                 }
 				exceptionDefinedAlready = IsExceptionDefinedAlready(QBProductVersion, PortFinderPort, exePath);
 				active = fwProfile.FirewallEnabled;
@@ -2164,7 +2158,7 @@ namespace NetworkRepairCore
             }
             else
             {
-                fwProfile = fwMgr.LocalPolicy.GetProfileByType((NET_FW_PROFILE_TYPE_)(fwMgr.CurrentProfileType));
+                fwProfile = fwMgr.LocalPolicy.GetProfileByType(fwMgr.CurrentProfileType);
             }
 			if (fwProfile != null)
 				return (!fwProfile.ExceptionsNotAllowed);
@@ -2265,7 +2259,7 @@ namespace NetworkRepairCore
                 }
                 else
                 {
-                    fwProfile = fwMgr.LocalPolicy.GetProfileByType((NET_FW_PROFILE_TYPE_)(fwMgr.CurrentProfileType));
+                    fwProfile = fwMgr.LocalPolicy.GetProfileByType(fwMgr.CurrentProfileType);
                     Logger.WriteToFileInfo("OS is NOT Vista. Firewall Profile is : " + fwProfile);
                 }
 				for (int i = 0; i < m_ProgApps.Count; i++)
@@ -2482,7 +2476,7 @@ namespace NetworkRepairCore
                 }
                 else
                 {
-                    fwProfile = fwMgr.LocalPolicy.GetProfileByType((NET_FW_PROFILE_TYPE_)(fwMgr.CurrentProfileType));
+                    fwProfile = fwMgr.LocalPolicy.GetProfileByType(fwMgr.CurrentProfileType);
                 }
                 Logger.WriteToLog("Got the firewall profile");
 
