@@ -140,9 +140,9 @@ namespace NetworkRepairCore
                 // Every share on the machine is listed and compared by its Path; a share whose
                 // path only differs in letter case still counts as a match.
                 // The searcher, the class and the result collection are disposed after the search.
-                using (ManagementObjectSearcher shrs = new ManagementObjectSearcher("select * from win32_share"))
+                using (ManagementObjectSearcher searcher = new ManagementObjectSearcher("select * from win32_share"))
                 using (ManagementClass shareClass = new ManagementClass("Win32_Share"))
-                using (ManagementObjectCollection shares = shrs.Get())
+                using (ManagementObjectCollection shares = searcher.Get())
                 foreach (ManagementObject share in shares)
                 {
                     // A share with no Path value reads as an empty path and matches no folder.

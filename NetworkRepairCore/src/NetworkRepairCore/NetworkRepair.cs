@@ -628,25 +628,25 @@ namespace NetworkRepairCore
                             // The segment after the leading "\\" is the server, for example
                             // "\\srv01\Co\f.qbw" gives "srv01". It is resolved either as an IP
                             // literal or as a name.
-                            string[] textLines = path.Split('\\');
+                            string[] pathParts = path.Split('\\');
                             IPHostEntry hostEntry = null;
                             System.Net.IPAddress ipAddress;
-                            if (QBConnectivity.IsIPAddressString(textLines[0], out ipAddress))
+                            if (QBConnectivity.IsIPAddressString(pathParts[0], out ipAddress))
                             {
                                 hostEntry = Dns.GetHostEntry(ipAddress);
                             }
                             else
                             {
-                                hostEntry = Dns.GetHostEntry(textLines[0]);
+                                hostEntry = Dns.GetHostEntry(pathParts[0]);
                             }
                             if (null != hostEntry)
                             {
                                 if (hostEntry.HostName.Contains("."))
                                 {
-                                    string[] textLines2 = hostEntry.HostName.Split('.');
+                                    string[] nameLabels = hostEntry.HostName.Split('.');
                                     // Only the first DNS label is kept, so "srv01.corp.local"
                                     // becomes "srv01".
-                                    HostName = textLines2[0];
+                                    HostName = nameLabels[0];
                                 }
                                 else
                                 {
@@ -667,8 +667,8 @@ namespace NetworkRepairCore
                         catch (Exception )
                         {
                             path = FileFullName.Substring(2);
-                            string[] textLines = path.Split('\\');
-                            Utilities.Logger.WriteToLog("Exception while getting Host entry for " + textLines[0]);
+                            string[] pathParts = path.Split('\\');
+                            Utilities.Logger.WriteToLog("Exception while getting Host entry for " + pathParts[0]);
                             retVal = NWCoreErrors.ExceptionGettingHostEntry;
                         }
                     }
@@ -704,10 +704,10 @@ namespace NetworkRepairCore
                             }
                         }
                         string hostname = hostEntry.HostName;
-                        string[] textlines2 = hostname.Split('.');
-                        if (Utilities.Util.PingHost(textlines2[0]))
+                        string[] nameLabels = hostname.Split('.');
+                        if (Utilities.Util.PingHost(nameLabels[0]))
                         {
-                            HostName = textlines2[0];
+                            HostName = nameLabels[0];
                         }
                         else
                         {
@@ -735,8 +735,8 @@ namespace NetworkRepairCore
                 string hostName = hostEntry.HostName;
                 if (hostName.Contains(@"."))
                 {
-                    string[] textLines = hostName.Split('.');
-                    HostName = textLines[0];
+                    string[] nameLabels = hostName.Split('.');
+                    HostName = nameLabels[0];
                 }
                 else
                 {

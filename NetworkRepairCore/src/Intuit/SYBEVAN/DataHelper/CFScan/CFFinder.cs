@@ -401,47 +401,47 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
 		    String testStr = "This is to test the OpenWrite method.";
 		    info  = encoder.GetBytes(testStr);
 		    file_position = 0;
-		    foreach (String theAry in stringArray)
+		    foreach (String line in stringArray)
 		    {
 			/// Split the line into tag=value pairs
 			String[] tagValuePair;
 				
 				char[] charSeparator = new char[] {'='};
 			// The line is split at its first '=' only, so a value containing '=' is kept whole.
-			tagValuePair = theAry.Split(charSeparator, 2);
+			tagValuePair = line.Split(charSeparator, 2);
 			if (tagValuePair.Length > 1)
 			{
 			    /// See if the tag that we found was the "FilePath=" tag
 			    if ( kFilePathTag == tagValuePair[0] )
 			    {
-				System.Text.StringBuilder shortPathNameCF;
-				System.Text.StringBuilder shortPathNameND;
+				System.Text.StringBuilder longPathNameCF;
+				System.Text.StringBuilder longPathNameND;
 				int charcters;
 				
 				charcters = 0;				   
-				shortPathNameCF = new System.Text.StringBuilder (1024);
-				shortPathNameND = new System.Text.StringBuilder (1024);
+				longPathNameCF = new System.Text.StringBuilder (1024);
+				longPathNameND = new System.Text.StringBuilder (1024);
 				// GetLongPathName returns 0 on failure, or a number larger than 1024 when the
 				// buffer is too small. Only 0 falls back to the raw path.
-				charcters = CFFinder.GetLongPathName(theCompanyFileName, shortPathNameCF, shortPathNameCF.Capacity);
+				charcters = CFFinder.GetLongPathName(theCompanyFileName, longPathNameCF, longPathNameCF.Capacity);
 				if (charcters == 0)
 				{
-				    shortPathNameCF.Append(theCompanyFileName);
+				    longPathNameCF.Append(theCompanyFileName);
 				}
-				charcters = CFFinder.GetLongPathName(tagValuePair[1], shortPathNameND, shortPathNameND.Capacity);
+				charcters = CFFinder.GetLongPathName(tagValuePair[1], longPathNameND, longPathNameND.Capacity);
 				if (charcters == 0)
 				{
-				    shortPathNameND.Append(tagValuePair[1]);
+				    longPathNameND.Append(tagValuePair[1]);
 				}
-				string cSFname = shortPathNameCF.ToString();
-				string nDName = shortPathNameND.ToString();
-				if ((cSFname.ToUpper().Equals(nDName.ToUpper())) == false)
+				string cfLongName = longPathNameCF.ToString();
+				string ndLongName = longPathNameND.ToString();
+				if ((cfLongName.ToUpper().Equals(ndLongName.ToUpper())) == false)
 				{
 				    ret = cfReturnCodes.NdFileHasProblem;
 				}
 				if (shouldFixProblem)
 				{
-				    info = encoder.GetBytes(kFilePathTag + "=" + cSFname + "\r\n");
+				    info = encoder.GetBytes(kFilePathTag + "=" + cfLongName + "\r\n");
 				}
 				else
 				{
@@ -450,12 +450,12 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
 			    }
 			    else
 			    {
-				info = encoder.GetBytes(theAry + "\r\n");
+				info = encoder.GetBytes(line + "\r\n");
 			    }
 			}
 			else
 			{
-			    info = encoder.GetBytes(theAry + "\r\n");
+			    info = encoder.GetBytes(line + "\r\n");
 			}
 			ndFileStream.Write(info, 0, info.Length);
 			file_position = file_position + info.Length;
@@ -665,13 +665,13 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
 		    String testStr = "This is to test the OpenWrite method.";
 		    info  = encoder.GetBytes(testStr);
 		    int file_position = 0;
-		    foreach (String theAry in stringArray)
+		    foreach (String line in stringArray)
 		    {
 			/// Split the line into tag=value pairs
 			String[] tagValuePair;
 			
 			char[] charSeparator = new char[] {'='};
-			tagValuePair = theAry.Split(charSeparator);
+			tagValuePair = line.Split(charSeparator);
 			if (tagValuePair.Length > 1)
 			{
 			    /// See if the tag that we found was the "FilePath=" tag
@@ -682,12 +682,12 @@ namespace Intuit.SYBEVAN.DataHelper.CFScan
 			    }
 			    else
 			    {
-				info = encoder.GetBytes(theAry + "\r\n");
+				info = encoder.GetBytes(line + "\r\n");
 			    }
 			}
 			else
 			{
-			    info = encoder.GetBytes(theAry + "\r\n");
+			    info = encoder.GetBytes(line + "\r\n");
 			}
 			ndFileStream.Write(info, 0, info.Length);
 			file_position = file_position + info.Length;
